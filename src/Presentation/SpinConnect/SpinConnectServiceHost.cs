@@ -1,0 +1,136 @@
+using System;
+using System.Linq;
+using System.Text;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using TalbeDor.Session.SpinConnect;
+using TalbeDor._SharedObjects.Log;
+using TalbeDor.Business.SpinConnect;
+
+namespace TalbeDor.Presentation.SpinConnect {
+    public class SpinConnectServiceHost {
+        #region Fields                
+        private TcpListener tcpListener;           
+        private Thread listenThread;        
+        #endregion        
+
+        #region Services
+        private TalbeDor.Session.SpinConnect.SpinConnect_MessageProcessor messageProcessor;
+
+        #endregion
+
+        #region Constructor
+        public SpinConnectServiceHost(TalbeDor.Session.SpinConnect.SpinConnect_MessageProcessor messageProcessor) {
+            this.messageProcessor = messageProcessor;
+        }
+        #endregion
+
+        #region Methods        
+        public void Start(int port) {
+            try {
+                //Create TCP listener
+                tcpListener = new TcpListener(IPAddress.Any, port);
+
+                //Start Listenr thread
+                listenThread = new Thread(new ThreadStart(IPListener));
+
+                //Start listening and thread
+                tcpListener.Start();
+                listenThread.Start();
+
+                LogManager.Log("TcpListener started");
+            } catch (Exception ex) {
+                LogManager.Log(ex);
+            }
+        }
+
+        public void Stop() {
+            try {
+                //Stop thread
+                listenThread.Abort();
+
+                //Stop listener
+                tcpListener.Stop();
+
+                LogManager.Log("TcpListener has stopped");
+            } catch (Exception ex) {
+                LogManager.Log(ex);
+            }
+        }
+        #endregion
+
+        #region TCP Methods
+        private void IPListener() {
+            //Listen for incomming connections
+            while (true) {
+                //Wait for connection
+                TcpClient newClient = tcpListener.AcceptTcpClient();
+
+                LogManager.Log("New client has connected", newClient.Client.RemoteEndPoint.ToString());
+
+                //Spawn new thread and handle communication on it
+                Thread clientThread = new Thread(new ParameterizedThreadStart(CommunicationHandler));
+                clientThread.IsBackground = true;
+                clientThread.Start(newClient);
+            }
+        }
+
+        private void CommunicationHandler(object client) {
+            TcpClient tcpClient = (TcpClient)client;
+
+            NetworkStream clientStream = tcpClient.GetStream();
+            byte[] message = new byte[4096];
+            int bytesRead = 0;
+            bool socketError = false;
+
+            //Read incomming data
+            do {
+                bytesRead = 0;
+
+                try {
+                    //Read possible multiple packages
+                    bytesRead = clientStream.Read(message, 0, 4096);
+                    LogManager.Log("Received {0} bytes from client", bytesRead.ToString());
+                } catch (Exception ex) {
+                    LogManager.Log(ex);
+                    socketError = true;
+                    break;
+                    //A sucket error has occured
+                    //No point in continuing
+                }
+            }
+            while (clientStream.DataAvailable);
+
+            if (!socketError)
+                LogManager.Log("Client has disconnected");
+
+            if (bytesRead > 0) {
+                clientStream.Flush();
+
+                //Parse string
+                string data = Encoding.GetEncoding("ISO-8859-15").GetString(message, 0, message.Length);
+                
+                string sendData = messageProcessor.ProcessMessage(data);
+
+                ReturnMessage(sendData, clientStream);                
+            }
+
+            LogManager.Log("Closing TCP connection");
+            tcpClient.Close();
+        }
+
+        private void ReturnMessage(string message, NetworkStream clientStreamt) {
+            LogManager.Log("Returning message to client");
+
+            byte[] c = Encoding.GetEncoding("ISO-8859-15").GetBytes(message);
+
+            try {
+                clientStreamt.Write(c, 0, c.Length);
+            } catch (Exception ex) {
+                LogManager.Log(ex);
+            }
+        }
+        #endregion
+    }
+}
