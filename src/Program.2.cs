@@ -38,7 +38,9 @@ namespace TalbeDor
 		{
             // A service started by the Service Control Manager is not interactive, so only the
             // else branch calls ServiceBase.Run; every other mode runs with a desktop.
-            if (Environment.UserInteractive)
+            // UserInteractive is always false under Mono: there a start is interactive unless
+            // mono-service runs Main, which it does in an application domain of its own.
+            if (Environment.UserInteractive || (Type.GetType("Mono.Runtime") != null && AppDomain.CurrentDomain.IsDefaultAppDomain()))
             {
                 try
                 {
@@ -153,16 +155,16 @@ namespace TalbeDor
                                 var transactionClient2 = new TransactionClient(request.TerminalNumber);
                                 transactionClient2.Transaction(
                                     asynchronous: request.Asynchronous,
-                                    transactionType: request.TransactionType,
+                                    type: request.TransactionType,
                                     initiative: request.Initiative,
                                     printer: request.Printer,
-                                    empNum: request.EmpNum,
+                                    emp_num: request.EmpNum,
                                     rvc: request.RVC,
-                                    chkNum: request.ChkNum,
-                                    chkSeq: request.ChkSeq,
-                                    orderType: request.OrderType,
-                                    ttlDue: request.TtlDue,
-                                    tenderAmount: request.Amount,
+                                    chk_num: request.ChkNum,
+                                    chk_seq: request.ChkSeq,
+                                    order_type: request.OrderType,
+                                    ttl_due: request.TtlDue,
+                                    amount: request.Amount,
                                     offlineAuth: request.OfflineAuth);
                                 break;
                         }

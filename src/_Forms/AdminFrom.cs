@@ -1,6 +1,5 @@
 using TalbeDor._ServiceClient;
 using TalbeDor._SharedObjects.Payment;
-using TalbeDor._SharedObjects.Session.PaymentServ;
 using TalbeDor._SheardObjects.Observer;
 using TalbeDor._SheardObjects.Settings;
 using System;

@@ -98,16 +98,16 @@ namespace TalbeDor._ServiceClient {
             }            
 
             if (proxy == null) {
-                if (ip.Equals("127.0.0.1") || ip.Equals("localhost")) {
+                // Mono has no duplex over named pipes, so there the local server is reached on net.tcp too.
+                if ((ip.Equals("127.0.0.1") || ip.Equals("localhost")) && Type.GetType("Mono.Runtime") == null) {
                     //Localserver
-                    DuplexChannelFactory<IPaymentServiceChannel> pipeFactory = new DuplexChannelFactory<IPaymentServiceChannel>(this);
-                    pipeFactory.Endpoint.Binding = new NetNamedPipeBinding(NetNamedPipeSecurityMode.None);
+                    // The binding goes to the constructor: Mono's factory has no Endpoint before that.
+                    DuplexChannelFactory<IPaymentServiceChannel> pipeFactory = new DuplexChannelFactory<IPaymentServiceChannel>(this, new NetNamedPipeBinding(NetNamedPipeSecurityMode.None));
                     proxy = pipeFactory.CreateChannel(new EndpointAddress("net.pipe://127.0.0.1/PaymentService"));
                 }
                 else {
                     //Remoteserver
-                    DuplexChannelFactory<IPaymentServiceChannel> pipeFactory = new DuplexChannelFactory<IPaymentServiceChannel>(this);
-                    pipeFactory.Endpoint.Binding = new NetTcpBinding(SecurityMode.None);
+                    DuplexChannelFactory<IPaymentServiceChannel> pipeFactory = new DuplexChannelFactory<IPaymentServiceChannel>(this, new NetTcpBinding(SecurityMode.None));
                     proxy = pipeFactory.CreateChannel(new EndpointAddress("net.tcp://" + ip + "/PaymentService"));
                 }
                 proxy.Subscribe();

@@ -61,7 +61,9 @@ namespace TalbeDor.Presentation.PaymentServ
 
             //Start servicehostt
             LogManager.Log("Creating net.tcp Servicehost");
-            netTcpServiceHost = new ServiceHost(paymentService, new Uri("net.tcp://0.0.0.0/"));
+            // localhost, since Mono refuses 0.0.0.0; on .NET the net.tcp listener listens on every
+            // address whatever host the base address names.
+            netTcpServiceHost = new ServiceHost(paymentService, new Uri("net.tcp://localhost/"));
 
             //Add service endpoints
             LogManager.Log("Adding service endpoint");

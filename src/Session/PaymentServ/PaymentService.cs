@@ -3,12 +3,12 @@ using TalbeDor.Business.Loyality;
 using TalbeDor.Business.PaymentConnection;
 using TalbeDor._SharedObjects.Log;
 using TalbeDor._SharedObjects.Payment;
-using TalbeDor._SharedObjects.Session.PaymentServ;
 using TalbeDor._SheardObjects.Observer;
 using TalbeDor._SheardObjects.Settings;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.ServiceModel;
@@ -36,6 +36,9 @@ namespace TalbeDor.Session.PaymentServ {
         }
 
         public void Unsubscribe() {
+            var client = OperationContext.Current;
+            LogManager.Log("Unsubscribing observer: " + client.SessionId);
+            lock (observers) { observers.Remove(client.GetCallbackChannel<IPaymentServiceCallback>()); }
         }
 
         private void RemoveObservers() {
@@ -243,12 +246,12 @@ namespace TalbeDor.Session.PaymentServ {
                         if (gratuityAmount > 0) {
                             OnNext(id, "POSTERER DRIKKEPENGE");
                             apiClient.PostTransaction(emp_num, rvc, chk_num, chk_seq, order_type,
-                                 0, Settings.Instance.ServiceTotal, 0, gratuityAmount, gratuityObjNum, out amountDue);
+                                 0, Settings.Instance.ServiceTotal, 0, gratuityAmount, gratuityObjNum, ref amountDue);
                         }
                         if (tenderAmount > 0) {
                             OnNext(id, "POSTERER GEBYR OG BETALING");
                             var pLines = apiClient.PostTransaction(emp_num, rvc, chk_num, chk_seq, order_type,
-                                tenderAmount + feeAmount + gratuityAmount, tenderObjNum, tenderAuth, feeAmount, feeObjNum, out amountDue);
+                                tenderAmount + feeAmount + gratuityAmount, tenderObjNum, tenderAuth, feeAmount, feeObjNum, ref amountDue);
                             if (Settings.Instance.OnDemandReceipt.Split(',').Contains(rvc.ToString())) {
                                 LogManager.Log("Customer receipt is on demand, so no printing");
                             } else {
@@ -264,6 +267,8 @@ namespace TalbeDor.Session.PaymentServ {
         }
 
         public void SaveToken(Guid id, int printer, int emp_num, int rvc, int chk_num, int chk_seq, byte[] tokenData, string tokenId) {
+            LogManager.Log("Saving token: " + tokenId);
+            File.WriteAllBytes("Token.tok", tokenData);
         }
     }
 }

@@ -12,6 +12,8 @@ namespace TalbeDor._SharedObjects.Payment
         [EnumMember]
         Error = 1,
         [EnumMember]
-        Completed = 2
+        Completed = 2,
+        [EnumMember]
+        InterfaceBusy = 3
     }
 }

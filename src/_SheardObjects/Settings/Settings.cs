@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Xml.Serialization;
-using TalbeDor._SheardObjects.Logging;
 using System.IO;
 
 namespace TalbeDor._SheardObjects.Settings

@@ -6,9 +6,13 @@ namespace TalbeDor._SharedObjects.Log.Debug
     {
         private bool showArea;
         private bool showData;
+        private bool suppressOutput;
+        private bool consoleReady;
 
-        public OutputLogger(bool showArea = true, bool showData = true)
+        public OutputLogger(bool suppressOutput = false, bool consoleReady = true, bool showArea = true, bool showData = true)
         {
+            this.suppressOutput = suppressOutput;
+            this.consoleReady = consoleReady;
             this.showArea = showArea;
             this.showData = showData;
         }
@@ -40,6 +44,8 @@ namespace TalbeDor._SharedObjects.Log.Debug
 
         private void WriteLine(string s)
         {
+            if (!suppressOutput && consoleReady)
+                System.Console.WriteLine(s);
         }
     }
 }

@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using System.Net;
-using ServiceLibrary.Log.syslog;
 using System.Net.Sockets;
 
 namespace TalbeDor._SharedObjects.Log.SysLog {

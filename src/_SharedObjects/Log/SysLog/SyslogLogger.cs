@@ -15,14 +15,14 @@ namespace TalbeDor._SharedObjects.Log.SysLog
         /// A literal IP is used as given. A hostname takes its first DNS address. If resolution
         /// fails or throws, logging is turned off for good. Messages go over UDP port 514.
         /// </summary>
-        public SyslogLogger(string address, bool isClient, bool showArea = true, bool showData = true)
+        public SyslogLogger(string serverName, bool centralizedLog = false, bool showArea = true, bool showData = true)
         {
             try
             {
                 IPAddress ip;
-                if (!IPAddress.TryParse(address, out ip))
+                if (!IPAddress.TryParse(serverName, out ip))
                 {
-                    var ipAddresses = Dns.GetHostAddresses(address);
+                    var ipAddresses = Dns.GetHostAddresses(serverName);
                     if (ipAddresses.Length > 0)
                     {
                         ip = ipAddresses[0];
@@ -33,9 +33,9 @@ namespace TalbeDor._SharedObjects.Log.SysLog
                     addressResolved = true;
 
                 this.syslog = new Syslog(new SenderUdp(new System.Net.IPEndPoint(ip, 514)));
-                // Client processes log under LocalUser0 and all others under LocalUser2, which
+                // Client processes log under Local0 and all others under Local2, which
                 // keeps the two sources apart on the server.
-                this.facility = isClient ? Facility.LocalUser0 : Facility.LocalUser2;
+                this.facility = centralizedLog ? Facility.Local0 : Facility.Local2;
                 this.showArea = showArea;
                 this.showData = showData;
             }

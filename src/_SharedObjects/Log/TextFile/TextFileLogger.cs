@@ -10,10 +10,10 @@ namespace TalbeDor._SharedObjects.Log.TextFile {
         #endregion
 
         #region Constructor
-        public TextFileLogger(string textFileName) {
+        public TextFileLogger(string logFilename) {
             var workindDict = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
-            this.textFileName = workindDict + "\\" + textFileName;
+            this.textFileName = workindDict + "\\" + logFilename;
         }
         #endregion
 
