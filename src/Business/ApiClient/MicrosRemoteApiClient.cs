@@ -1,4 +1,5 @@
 using TalbeDor.WebServiceReference;
+using TalbeDor._SheardObjects.Settings;
 using System;
 using System.Linq;
 using System.ServiceModel;
@@ -7,6 +8,11 @@ namespace TalbeDor.Business.ApiClient
 {
     public class MicrosRemoteApiClient : IMicrosApiClient
     {
+
+        public string PrintCheck(string[] print, int printer)
+        {
+            throw new NotSupportedException("The MICROS web service has no print call");
+        }
 
         /// <summary>
         /// Returns an empty array when the call or the mapping fails. The error is only written to
@@ -25,7 +31,7 @@ namespace TalbeDor.Business.ApiClient
                 binding.MaxReceivedMessageSize = Int32.MaxValue;
                 binding.MaxBufferSize = Int32.MaxValue;
 
-                var remoteAddress = new EndpointAddress("http://10.0.0.40/ResPosApiWeb/ResPosApiWeb.asmx");
+                var remoteAddress = new EndpointAddress("http://" + Settings.Instance.ServerAddress + "/ResPosApiWeb/ResPosApiWeb.asmx");
 
                 var client =
                             new ResPosApiWebServiceSoapClient(binding, remoteAddress);
@@ -61,7 +67,7 @@ namespace TalbeDor.Business.ApiClient
                 binding.MaxReceivedMessageSize = Int32.MaxValue;
                 binding.MaxBufferSize = Int32.MaxValue;
 
-                var remoteAddress = new EndpointAddress("http://10.0.0.40/ResPosApiWeb/ResPosApiWeb.asmx");
+                var remoteAddress = new EndpointAddress("http://" + Settings.Instance.ServerAddress + "/ResPosApiWeb/ResPosApiWeb.asmx");
 
                 var client =
                             new ResPosApiWebServiceSoapClient(binding, remoteAddress);
@@ -116,7 +122,7 @@ namespace TalbeDor.Business.ApiClient
                 binding.MaxReceivedMessageSize = Int32.MaxValue;
                 binding.MaxBufferSize = Int32.MaxValue;
 
-                var remoteAddress = new EndpointAddress("http://10.0.0.40/ResPosApiWeb/ResPosApiWeb.asmx");
+                var remoteAddress = new EndpointAddress("http://" + Settings.Instance.ServerAddress + "/ResPosApiWeb/ResPosApiWeb.asmx");
 
                 var client =
                             new ResPosApiWebServiceSoapClient(binding, remoteAddress);
