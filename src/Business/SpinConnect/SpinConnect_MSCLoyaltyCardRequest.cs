@@ -29,11 +29,9 @@ namespace TalbeDor.Business.SpinConnect
             Type = (SpinConnect_TransactionType)char.Parse(parts[3]);
             CRCId = int.Parse(parts[4]);
             Currency = parts[5];
-            // Unlike the other messages, Amount, VAT and CashBack are not divided by 100 and are
-            // kept as sent.
-            Amount = double.Parse(parts[6]);
-            VAT = double.Parse(parts[7]);
-            CashBack = double.Parse(parts[8]);
+            Amount = double.Parse(parts[6]) / 100.0;
+            VAT = double.Parse(parts[7]) / 100.0;
+            CashBack = double.Parse(parts[8]) / 100.0;
             MSCTrack2 = parts[9];
 
         }
