@@ -125,7 +125,29 @@ namespace TalbeDor.DataAccess.PointFlx
         FLX_TRANS_PREPAID_SCAN_PURCHASE,
         FLX_TRANS_PREPAID_SCAN_REFUND,
         FLX_TRANS_PREPAID_SCAN_ORIGINAL_AUTH,
-        FLX_TRANS_CANCELLATION
+        FLX_TRANS_CANCELLATION,
+        /// <summary>
+        /// Key-entry bit (as FLX_KEY_ENTRY.KEY_ENTRY), OR-ed onto a purchase or refund.
+        /// </summary>
+        FLX_TRANS_KEYENTERED = 0x80
+    }
+    /// <summary>
+    /// What SetConfiguration's first argument selects: the terminal's port or address, or the log directory.
+    /// </summary>
+    public enum DRIVER_PATH
+    {
+        FLX_COMPORT = 0,
+        FLX_LOGDIR = 1
+    }
+    /// <summary>
+    /// Status of a chunk of receipt text: RECEIPT_LINES_MORE when more lines of the receipt follow;
+    /// RECEIPT_LINES_START ends a receipt printed ahead of the rest (the copy to sign), RECEIPT_LINES_END the last.
+    /// </summary>
+    public enum FLX_RECEIPT_STATUS
+    {
+        RECEIPT_LINES_START = 0,
+        RECEIPT_LINES_MORE = 1,
+        RECEIPT_LINES_END = 2
     }
     /// <summary>
     /// Flx - return values/error codes from an API function
