@@ -314,14 +314,14 @@ namespace TalbeDor.Business.PaymentConnection
             {
                 // A non-zero DCC total switches tender, tips and fee to the DCC columns. An empty
                 // DCC total or a total of 0 falls back to the transaction columns.
-                if (receiptLines[(int)BINARY_RECEIPT_COLUMS.DCC_TOTAL].Length > 0 && int.Parse(receiptLines[(int)BINARY_RECEIPT_COLUMS.DCC_TOTAL]) != 0)
+                if (receiptLines[(int)BINARY_RECEIPT_COLUMS.DccTotal].Length > 0 && int.Parse(receiptLines[(int)BINARY_RECEIPT_COLUMS.DccTotal]) != 0)
                 {
                     LogManager.Log("Using dcc totals");
                     // Each field is parsed in its own try block, so one bad or missing column does
                     // not stop the others from being read.
                     try
                     {
-                        string tenderAmount = receiptLines[(int)BINARY_RECEIPT_COLUMS.DCC_TOTAL].Trim();
+                        string tenderAmount = receiptLines[(int)BINARY_RECEIPT_COLUMS.DccTotal].Trim();
                         if (tenderAmount.Length > 0)
                         {
                             response.TenderAmount = int.Parse(tenderAmount) / 100.00;
@@ -334,7 +334,7 @@ namespace TalbeDor.Business.PaymentConnection
 
                     try
                     {
-                        string gratuityAmount = receiptLines[(int)BINARY_RECEIPT_COLUMS.DCC_TIPS].Trim();
+                        string gratuityAmount = receiptLines[(int)BINARY_RECEIPT_COLUMS.DccTips].Trim();
 
                         if (gratuityAmount.Length > 0)
                         {
@@ -348,7 +348,7 @@ namespace TalbeDor.Business.PaymentConnection
 
                     try
                     {
-                        string feeAmount = receiptLines[(int)BINARY_RECEIPT_COLUMS.DCC_FEE].Trim();
+                        string feeAmount = receiptLines[(int)BINARY_RECEIPT_COLUMS.DccFee].Trim();
                         if (feeAmount.Length > 0)
                         {
                             response.FeeAmount = int.Parse(feeAmount) / 100.00;
@@ -365,7 +365,7 @@ namespace TalbeDor.Business.PaymentConnection
 
                     try
                     {
-                        string tenderAmount = receiptLines[(int)BINARY_RECEIPT_COLUMS.TRANSACTION_AMOUNT].Trim();
+                        string tenderAmount = receiptLines[(int)BINARY_RECEIPT_COLUMS.Total].Trim();
                         if (tenderAmount.Length > 0)
                         {
                             response.TenderAmount = int.Parse(tenderAmount) / 100.00;
@@ -378,7 +378,7 @@ namespace TalbeDor.Business.PaymentConnection
 
                     try
                     {
-                        string gratuityAmount = receiptLines[(int)BINARY_RECEIPT_COLUMS.TIPS].Trim();
+                        string gratuityAmount = receiptLines[(int)BINARY_RECEIPT_COLUMS.Gratuity].Trim();
                         if (gratuityAmount.Length > 0)
                         {
                             response.GratuityAmount = int.Parse(gratuityAmount) / 100.00;
@@ -391,7 +391,7 @@ namespace TalbeDor.Business.PaymentConnection
 
                     try
                     {
-                        string feeAmount = receiptLines[(int)BINARY_RECEIPT_COLUMS.FEE_TOTAL].Trim();
+                        string feeAmount = receiptLines[(int)BINARY_RECEIPT_COLUMS.Fee].Trim();
                         if (feeAmount.Length > 0)
                         {
                             response.FeeAmount = int.Parse(feeAmount) / 100.00;
@@ -410,7 +410,7 @@ namespace TalbeDor.Business.PaymentConnection
 
             try
             {
-                string tenderAuth = receiptLines[(int)BINARY_RECEIPT_COLUMS.STAN].Trim();
+                string tenderAuth = receiptLines[(int)BINARY_RECEIPT_COLUMS.Stan].Trim();
                 if (tenderAuth.Length > 0)
                 {
                     response.TenderAuth = int.Parse(tenderAuth);
@@ -423,7 +423,7 @@ namespace TalbeDor.Business.PaymentConnection
 
             try
             {
-                string cardNumber = receiptLines[(int)BINARY_RECEIPT_COLUMS.CARD_NUMBER].Trim();
+                string cardNumber = receiptLines[(int)BINARY_RECEIPT_COLUMS.PAN].Trim();
                 if (cardNumber.Length > 0)
                 {
                     // Only the last four digits of the card number are stored. A number shorter
@@ -440,7 +440,7 @@ namespace TalbeDor.Business.PaymentConnection
             {
                 // This value is not trimmed, unlike the other columns, so any surrounding
                 // whitespace makes int.Parse fail.
-                string issuerId = receiptLines[(int)BINARY_RECEIPT_COLUMS.CARD_CRC];
+                string issuerId = receiptLines[(int)BINARY_RECEIPT_COLUMS.CardCRC];
                 if (issuerId.Length > 0)
                 {
                     response.IssuerId = int.Parse(issuerId);
@@ -629,7 +629,7 @@ namespace TalbeDor.Business.PaymentConnection
 
             // Any port string that contains "COM" is treated as serial. Everything else is treated
             // as a dedicated IP connection.
-            COM_TYPE comType = ipComPort.Contains ("COM") ? COM_TYPE.COM : COM_TYPE.IP_DEDICATED;
+            COM_TYPE comType = ipComPort.Contains ("COM") ? COM_TYPE.RS232_COMM : COM_TYPE.ETHERNET_COMM;
             LogManager.Log("Setting logdir configuration: " + workingDir);
             // The log directory is given with a trailing backslash.
             flxDriverInstance.SetConfiguration((int)DRIVER_PATH.FLX_LOGDIR, (int)comType, workingDir + "\\", 0);
