@@ -972,14 +972,12 @@ namespace TalbeDor.Business.PaymentConnection
                                     }
                                 }
 
-                                // For cards flagged by SetCardData, the result comes from
-                                // completing the external transaction. Because completionStatus is
-                                // 0, ret is always set to SUCCESS here.
-                                if (localCard)
+                                // For cards flagged by SetCardData, an approved transaction is
+                                // completed (0 keeps it) and the result comes from that completion.
+                                if (localCard && ret == RETURN_VALUES.SUCCESS)
                                 {
                                     int completionStatus = 0;
-                                    flxDriverInstance.CompleteExtCardTransaction(completionStatus);
-                                    ret = (completionStatus == 0) ? RETURN_VALUES.SUCCESS : RETURN_VALUES.FAILURE;
+                                    ret = flxDriverInstance.CompleteExtCardTransaction(completionStatus);
                                 }
                             }
                         }
