@@ -59,7 +59,10 @@ namespace TalbeDor {
 
             //Existing instance?
             //Make sure we don't start multiple instances. This could result in a double charge.
-            foreach (IPEndPoint ep in IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners()) {
+            // Mono also lists closing connections (TIME_WAIT) among the listeners; its connections carry their state.
+            var listeners = Type.GetType("Mono.Runtime") == null ? IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners()
+                : IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections().Where(x => x.State == TcpState.Listen).Select(x => x.LocalEndPoint).ToArray();
+            foreach (IPEndPoint ep in listeners) {
                 if (ep.Port == 808) {
                     LogManager.Log("PaymentService already running, exiting");
                     return false;

@@ -227,11 +227,14 @@ namespace TalbeDor
         protected override void OnStop()
         {
             LogManager.Log("OnStop called");
-            // This releases the local controller handle only; the start thread and the payment
-            // services are not stopped here.
-            ServiceController service = ServiceController.GetServices().SingleOrDefault(x => x.ServiceName.Equals(CustomServiceName));
+            // The payment service host is stopped (under Mono its open host would keep the process
+            // alive); the SIM and Pay@Table listeners run in the background and end with the process.
+            if (Program.paymentServiceHost != null)
+                Program.paymentServiceHost.Stop();
             try
             {
+                // Inside the try: Mono has no Service Control Manager, GetServices throws there.
+                ServiceController service = ServiceController.GetServices().SingleOrDefault(x => x.ServiceName.Equals(CustomServiceName));
                 if (service is object)
                 {
                     LogManager.Log("Aborting service thread");

@@ -170,6 +170,12 @@ namespace TalbeDor._ServiceClient {
         #endregion
         public void Dispose() {
             try {
+                // Mono's duplex channel closes its connection at once but never ends its wait for its
+                // receive loop: Close would wait its whole timeout (1 minute) and throw, so there the wait is cut short.
+                if (Type.GetType("Mono.Runtime") != null) {
+                    try { proxy.Close(TimeSpan.FromMilliseconds(100)); } catch (TimeoutException) { }
+                    return;
+                }
                 proxy.Close();
                 proxy.Dispose();
             } catch (Exception e) {

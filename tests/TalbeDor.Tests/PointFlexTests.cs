@@ -262,8 +262,7 @@ namespace TalbeDor.Tests
         public void PaymentServiceServesTwoPortsEachWithItsOwnDriverCopy()
         {
             // As `TalbeDor.exe COM1:9600 COM2:9600` joins them (AppStarter), on the fixed port 808
-            Func<bool> free = () => !IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpListeners().Any(x => x.Port == 808);
-            Assert.True(Run.WaitFor(free), "port 808 is taken");
+            Assert.True(Run.WaitFor(() => !Run.WaitForPort(808, 1)), "port 808 is taken");
             var ports = new[] { new PaymentConnection("COM1", 9600), new PaymentConnection("COM2", 9600) };
             var service = new PaymentService(ports, null, null);
             foreach (var port in ports) port.Subscribe(service);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
@@ -18,6 +19,15 @@ namespace TalbeDor.Tests
         public static Process Start(string arguments)
         {
             return Program.RunTalbeDor(arguments);
+        }
+
+        /// <summary>Reads the child's stdout in the background (a full pipe would stop it); the lines read so far.</summary>
+        public static List<string> Drain(Process process)
+        {
+            var lines = new List<string>();
+            process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (lines) lines.Add(e.Data); };
+            process.BeginOutputReadLine();
+            return lines;
         }
 
         /// <summary>Waits until something listens on the local port; false after the timeout.</summary>

@@ -109,7 +109,7 @@ namespace TalbeDor.Business.PaymentConnection
                     menuResult = -1;
                     CallOnMenu(id, new string[] { "KONTROLLER SIGNATUR" }, new string[] { "OK", "ANNULLER" });
 
-                    while (menuResult == -1)
+                    while (menuResult == -1 && !cancel)
                     {
                         Thread.Sleep(100);
                     }
@@ -120,6 +120,14 @@ namespace TalbeDor.Business.PaymentConnection
                         operationInProgress = false;
                         return;
                     }
+                }
+
+                // AbortOperation ends the transaction before the terminal's answer, also while a menu waits.
+                if (cancel)
+                {
+                    CallOnCompleted(id, new PaymentResponse() { Status = Status.Error, StatusMessage = "TRANSAKTION AFBRUDT" });
+                    operationInProgress = false;
+                    return;
                 }
 
                 // An amount of exactly 13 simulates a declined card. Any other amount is approved.
@@ -228,7 +236,7 @@ namespace TalbeDor.Business.PaymentConnection
         }
 
 		/// <summary>
-		/// This only sets the flag, which the transaction thread shown here never reads.
+		/// Sets the flag the transaction thread reads before the approval and while it waits for a menu result.
 		/// </summary>
 		public void AbortOperation(Guid id)
 		{

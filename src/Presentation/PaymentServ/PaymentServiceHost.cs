@@ -94,6 +94,9 @@ namespace TalbeDor.Presentation.PaymentServ
             //Start host
             LogManager.Log("Opening net.pipe ServiceHost for incoming connections");
             netPipeServiceHost.Open();
+
+            // The tray's Exit Service and the Windows service's OnStop stop the running host.
+            Program.paymentServiceHost = this;
         }
 
         public void Stop()
@@ -105,6 +108,13 @@ namespace TalbeDor.Presentation.PaymentServ
                 //Stops the ServiceHost and releases its resources
                 netTcpServiceHost.Abort();
                 netTcpServiceHost = null;
+            }
+
+            // Mono's WCF listens on foreground threads: an open host keeps the process alive.
+            if (netPipeServiceHost != null)
+            {
+                netPipeServiceHost.Abort();
+                netPipeServiceHost = null;
             }
         } 
         #endregion        

@@ -34,6 +34,8 @@ namespace TalbeDor.Presentation.SpinConnect {
 
                 //Start Listenr thread
                 listenThread = new Thread(new ThreadStart(IPListener));
+                // In the background like the SIM listener: a stopped service must let its process end.
+                listenThread.IsBackground = true;
 
                 //Start listening and thread
                 tcpListener.Start();

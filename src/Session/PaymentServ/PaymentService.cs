@@ -13,6 +13,7 @@ using System.Linq;
 using System.Runtime.InteropServices;
 using System.ServiceModel;
 using System.Threading;
+using System.Threading.Tasks;
 
 namespace TalbeDor.Session.PaymentServ {
     [ServiceBehavior(
@@ -38,7 +39,17 @@ namespace TalbeDor.Session.PaymentServ {
         public void Unsubscribe() {
             var client = OperationContext.Current;
             LogManager.Log("Unsubscribing observer: " + client.SessionId);
-            lock (observers) { observers.Remove(client.GetCallbackChannel<IPaymentServiceCallback>()); }
+            // Found by its session: Mono hands out a new callback channel object on every call.
+            lock (observers) { observers.RemoveAll(x => ((IContextChannel)x).SessionId == client.SessionId); }
+        }
+
+        // The callbacks go out one after another in the order they were made: the thread pool runs queued
+        // items in any order, and a receipt (OnPrint) that follows OnCompleted is lost to its client.
+        private Task callbacks = Task.FromResult(0);
+        private readonly object callbacksLock = new object();
+
+        private void QueueCallback(WaitCallback callback) {
+            lock (callbacksLock) { callbacks = callbacks.ContinueWith(t => callback(null)); }
         }
 
         private void RemoveObservers() {
@@ -56,7 +67,7 @@ namespace TalbeDor.Session.PaymentServ {
 
         public void OnNext(Guid id, string value) {
             LogManager.Log("OnNext: {0}", value);
-            ThreadPool.QueueUserWorkItem((x) => {
+            QueueCallback((x) => {
                 lock (observers) {
                     foreach (var observer in observers) {
                         try {
@@ -70,7 +81,7 @@ namespace TalbeDor.Session.PaymentServ {
         }
 
         public void OnProgress(Guid id) {
-            ThreadPool.QueueUserWorkItem((x) => {
+            QueueCallback((x) => {
                 lock (observers) {
                     foreach (var observer in observers) {
                         try {
@@ -85,7 +96,7 @@ namespace TalbeDor.Session.PaymentServ {
 
         public void OnMenu(Guid id, string[] content, string[] options) {
             LogManager.Log("OnMenu:", content);
-            ThreadPool.QueueUserWorkItem((x) => {
+            QueueCallback((x) => {
                 lock (observers) {
                     foreach (var observer in observers) {
                         try {
@@ -100,7 +111,7 @@ namespace TalbeDor.Session.PaymentServ {
 
         public void OnPrint(Guid id, string[] lines) {
             LogManager.Log("OnPrint:", lines.Select(x => x.Trim()).ToArray());
-            ThreadPool.QueueUserWorkItem((x) => {
+            QueueCallback((x) => {
                 lock (observers) {
                     foreach (var observer in observers) {
                         try {
@@ -131,7 +142,7 @@ namespace TalbeDor.Session.PaymentServ {
                 messages.Add(String.Format("DiscountAmountProcent: {0}, DiscountObjNum: {1}", response.DiscountAmountProcent, response.DiscountObjNum));
             }
             LogManager.Log("OnCompleted: ", messages.ToArray());
-            ThreadPool.QueueUserWorkItem((x) => {
+            QueueCallback((x) => {
                 lock (observers) {
                     foreach (var observer in observers) {
                         try {
