@@ -291,7 +291,8 @@ namespace TalbeDor
             process.StartInfo.RedirectStandardOutput = true;
             // Starts the copy of TalbeDor.exe in the same folder as the running assembly, not
             // one found on the path.
-            process.StartInfo.FileName = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\TalbeDor.exe";
+            // Path.Combine: under Mono a "\\" in the started path makes the child's assembly folder wrong.
+            process.StartInfo.FileName = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "TalbeDor.exe");
             process.StartInfo.Arguments = argument;
             process.Start();
             return process;
