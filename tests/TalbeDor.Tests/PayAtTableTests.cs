@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Diagnostics;
 using System.IO;
@@ -43,23 +44,22 @@ namespace TalbeDor.Tests
     /// <summary>A TalbeDor.exe child whose standard output is kept (and drained, so the child never blocks on it).</summary>
     public class PosServiceChild : IDisposable
     {
-        private readonly StringBuilder output = new StringBuilder();
+        private readonly List<string> output;
         public readonly Process Process;
 
         public PosServiceChild(string arguments, int port)
         {
             MicrosDb.Reset();
             Process = Run.Start(arguments);
-            Process.OutputDataReceived += (s, e) => { lock (output) output.AppendLine(e.Data); };
-            Process.BeginOutputReadLine();
+            output = Run.Drain(Process);
             if (!Run.WaitForPort(port, 60))
             {
                 Run.Stop(Process);
-                Assert.True(false, "nothing listens on " + port + ":\n" + Output);
+                Assert.Fail("nothing listens on " + port + ":\n" + Output);
             }
         }
 
-        public string Output { get { lock (output) return output.ToString(); } }
+        public string Output { get { lock (output) return string.Join("\n", output) + "\n"; } }
 
         public void Dispose()
         {
