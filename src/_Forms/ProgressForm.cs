@@ -12,6 +12,8 @@ namespace TalbeDor._Forms {
     /// </summary>
     public partial class ProgressForm : Form, IObserver {
         private PaymentServiceClient client;
+        private bool completed;
+        private MenuForm menu;
 
         public ProgressForm(PaymentServiceClient client, bool asynchronous) {
             InitializeComponent();
@@ -39,13 +41,16 @@ namespace TalbeDor._Forms {
                 BeginInvoke((Action)(() => { OnMenu(content, options); }));
                 return;
             }
-            new MenuForm(result => client.SetMenuResult(result), content, options).ShowDialog(this);
+            (menu = new MenuForm(result => client.SetMenuResult(result), content, options)).ShowDialog(this);
+            // Completed while the menu was open: the form closes now, outside the menu's message loop.
+            if (completed) { Close(); }
         }
 
         public void OnPrint(string[] lines) {
         }
 
         public void OnCompleted(PaymentResponse response) {
+            completed = true;
             SafeClose();
         }
 
@@ -67,6 +72,9 @@ namespace TalbeDor._Forms {
                 BeginInvoke((Action)(() => { SafeClose(); }));
                 return;
             }
+            // An open terminal menu has no answer to give any more: it closes without a choice, and
+            // OnMenu then closes this form.
+            if (menu != null && menu.Visible) { menu.Close(); return; }
             Close();
         }
 

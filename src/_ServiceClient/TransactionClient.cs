@@ -143,9 +143,10 @@ namespace TalbeDor._ServiceClient
                     try
                     {
                         PaymentResponse response = null;
+                        ProgressForm progressForm = null;
                         try
                         {
-                            var progressForm = new ProgressForm(this.client, asynchronous);
+                            progressForm = new ProgressForm(this.client, asynchronous);
                             this.client.Subscribe(progressForm);
 
                             LogManager.Log("Initiating transaction");
@@ -160,7 +161,8 @@ namespace TalbeDor._ServiceClient
                         {
                             // Any failure to start or finish the call becomes an error response,
                             // so the operator still gets the retry, offline, cash or cancel
-                            // choice.
+                            // choice. A form that never showed takes no callbacks of a later pass.
+                            this.client.Unsubscribe(progressForm);
                             response = new PaymentResponse { Status = Status.Error, StatusMessage = "INGEN FORBINDELSE TIL SERVICE" };
                         }
 
