@@ -13,7 +13,9 @@ export ODBCSYSINI="$here/stubs/micros-db" ODBCINI="$here/stubs/micros-db/odbc.in
 sed -i "s/THIS_HOST/$(hostname | tr A-Z a-z)/" "$bin/TalbeDor.xml"
 if [ -z "${DISPLAY:-}" ]; then              # the desktop modes need an X display
     export DISPLAY=:77
-    [ -e /tmp/.X11-unix/X77 ] || { Xvfb :77 -nolisten tcp >/dev/null 2>&1 & sleep 1; }
+    # a live Xvfb :77 is used; a stale lock is cleared by Xvfb itself
+    kill -0 "$(tr -d ' ' < /tmp/.X77-lock 2>/dev/null)" 2>/dev/null ||
+        { setsid Xvfb :77 -nolisten tcp >/dev/null 2>&1 & sleep 1; }
 fi
 cd "$bin"
 case "${1:-}" in
