@@ -14,8 +14,11 @@ sed -i "s/THIS_HOST/$(hostname | tr A-Z a-z)/" "$bin/TalbeDor.xml"
 if [ -z "${DISPLAY:-}" ]; then              # the desktop modes need an X display
     export DISPLAY=:77
     # a live Xvfb :77 is used; a stale lock is cleared by Xvfb itself
-    kill -0 "$(tr -d ' ' < /tmp/.X77-lock 2>/dev/null)" 2>/dev/null ||
+    kill -0 "$(tr -d ' ' 2>/dev/null < /tmp/.X77-lock)" 2>/dev/null ||
         { setsid Xvfb :77 -nolisten tcp >/dev/null 2>&1 & sleep 1; }
+    # a system tray for the Service mode's icon, as a Windows desktop has one (unless trayer runs there)
+    grep -qsa "^trayer.--display.:77" /proc/[0-9]*/cmdline || { setsid trayer --display :77 --edge top --align right \
+        --widthtype pixel --width 200 --heighttype pixel --height 32 >/dev/null 2>&1 & sleep 1; }
 fi
 cd "$bin"
 case "${1:-}" in

@@ -157,19 +157,14 @@ namespace TalbeDor.Tests
             }
         }
 
-        /// <summary>A system tray on the X display (Xvfb has none): owns the tray selection, learns the icon's window from
-        /// the dock request and sends it mouse clicks.</summary>
+        /// <summary>The system tray talbedor.sh starts on its X display (trayer): finds the icons docked in its panel
+        /// and sends them mouse clicks.</summary>
         private sealed class Tray : IDisposable
         {
             private const string X = "libX11.so.6";
             [DllImport(X)] static extern IntPtr XOpenDisplay(string n);
             [DllImport(X)] static extern int XCloseDisplay(IntPtr d);
             [DllImport(X)] static extern IntPtr XDefaultRootWindow(IntPtr d);
-            [DllImport(X)] static extern IntPtr XInternAtom(IntPtr d, string n, bool b);
-            [DllImport(X)] static extern IntPtr XCreateSimpleWindow(IntPtr d, IntPtr p, int x, int y, int w, int h, int b, IntPtr c, IntPtr g);
-            [DllImport(X)] static extern int XSetSelectionOwner(IntPtr d, IntPtr s, IntPtr w, IntPtr t);
-            [DllImport(X)] static extern int XPending(IntPtr d);
-            [DllImport(X)] static extern int XNextEvent(IntPtr d, IntPtr e);
             [DllImport(X)] static extern int XSendEvent(IntPtr d, IntPtr w, bool p, IntPtr m, IntPtr e);
             [DllImport(X)] static extern int XSync(IntPtr d, bool b);
             [DllImport(X)] static extern int XWarpPointer(IntPtr d, IntPtr s, IntPtr w, int a, int b, int c, int e, int x, int y);
@@ -177,40 +172,43 @@ namespace TalbeDor.Tests
             [DllImport(X)] static extern int XGetWindowAttributes(IntPtr d, IntPtr w, IntPtr a);
             [DllImport(X)] static extern int XFetchName(IntPtr d, IntPtr w, out IntPtr n);
 
-            private readonly IntPtr display = XOpenDisplay(null), e = Marshal.AllocHGlobal(256), root, opcode;
+            private readonly IntPtr display = XOpenDisplay(null), e = Marshal.AllocHGlobal(256), root;
 
             public Tray()
             {
                 Assert.NotEqual(IntPtr.Zero, display); // the X display is there
                 root = XDefaultRootWindow(display);
-                var owner = XCreateSimpleWindow(display, root, 0, 0, 1, 1, 0, IntPtr.Zero, IntPtr.Zero);
-                XSetSelectionOwner(display, XInternAtom(display, "_NET_SYSTEM_TRAY_S0", false), owner, IntPtr.Zero);
-                opcode = XInternAtom(display, "_NET_SYSTEM_TRAY_OPCODE", false);
-                XSync(display, false);
             }
 
-            /// <summary>The window of the icon that asks to be docked (ClientMessage, SYSTEM_TRAY_REQUEST_DOCK).</summary>
-            public IntPtr WaitForIcon()
+            private IntPtr[] Children(IntPtr window)
+            {
+                IntPtr r, p, children; int n;
+                XQueryTree(display, window, out r, out p, out children, out n);
+                return Enumerable.Range(0, n).Select(i => Marshal.ReadIntPtr(children, i * IntPtr.Size)).ToArray();
+            }
+
+            /// <summary>The shown top-level windows with this name.</summary>
+            private IEnumerable<IntPtr> Named(string name)
+            {
+                IntPtr text;
+                return Children(root).Where(w => XGetWindowAttributes(display, w, e) != 0 && Marshal.ReadInt32(e, 92) == 2
+                    && XFetchName(display, w, out text) != 0 && Marshal.PtrToStringAnsi(text) == name);
+            }
+
+            /// <summary>The icon windows docked in trayer's panel, each inside a socket window of the panel.</summary>
+            public IntPtr[] Icons() => Named("panel").SelectMany(Children).SelectMany(Children).ToArray();
+
+            /// <summary>The icon docked after those seen.</summary>
+            public IntPtr WaitForIcon(IntPtr[] seen)
             {
                 var icon = IntPtr.Zero;
-                Assert.True(Run.WaitFor(() =>
-                {
-                    while (icon == IntPtr.Zero && XPending(display) > 0 && XNextEvent(display, e) == 0)
-                        if (Marshal.ReadInt32(e) == 33 && Marshal.ReadIntPtr(e, 40) == opcode && Marshal.ReadInt64(e, 64) == 0) icon = Marshal.ReadIntPtr(e, 72);
-                    return icon != IntPtr.Zero;
-                }), "no tray icon");
+                Assert.True(Run.WaitFor(() => (icon = Icons().Except(seen).FirstOrDefault()) != IntPtr.Zero), "no icon in the tray");
                 return icon;
             }
 
             /// <summary>The shown top-level windows with this name: x, y, width, height.</summary>
-            public int[][] Windows(string name)
-            {
-                IntPtr r, p, children, text; int n;
-                XQueryTree(display, root, out r, out p, out children, out n);
-                return Enumerable.Range(0, n).Select(i => Marshal.ReadIntPtr(children, i * IntPtr.Size)).Where(w => XGetWindowAttributes(display, w, e) != 0
-                    && Marshal.ReadInt32(e, 92) == 2 && XFetchName(display, w, out text) != 0 && Marshal.PtrToStringAnsi(text) == name)
-                    .Select(w => new[] { 0, 4, 8, 12 }.Select(x => Marshal.ReadInt32(e, x)).ToArray()).ToArray();
-            }
+            public int[][] Windows(string name) => Named(name).ToArray()
+                .Select(w => { XGetWindowAttributes(display, w, e); return new[] { 0, 4, 8, 12 }.Select(x => Marshal.ReadInt32(e, x)).ToArray(); }).ToArray();
 
             /// <summary>A click of the button (1 left, 3 right) sent to the window, the pointer at the screen point.</summary>
             private void Click(IntPtr window, int x, int y, int button)
@@ -248,8 +246,9 @@ namespace TalbeDor.Tests
                 Process child = null;
                 try
                 {
+                    var seen = tray.Icons();
                     child = Service();
-                    var icon = tray.WaitForIcon();
+                    var icon = tray.WaitForIcon(seen);
                     // Show Log opens the log in Notepad, which this machine lacks: its error message shows.
                     tray.Choose(icon, 0);
                     Assert.True(Run.WaitFor(() => tray.Windows("TalbeDor").Any()), "no message about the missing Notepad");
