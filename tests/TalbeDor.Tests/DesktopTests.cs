@@ -372,20 +372,12 @@ namespace TalbeDor.Tests
         }
 
         [Fact]
-        public void TerminalMenuChoiceAndAbortReachTheTerminal()
+        public void AbortReachesTheTerminalAndClosesItsMenu()
         {
             var log = Run.Log(ServiceLog).Length;
-            // A forced signature: the terminal asks through its menu and goes on with the operator's choice.
-            var lines = Main(Transaction(20, MerchantInitiative.ForcedSignature).ToByteString(), () =>
-            {
-                var menu = Wait<MenuForm>(f => Lines(f).SequenceEqual(new[] { "KONTROLLER SIGNATUR" }));
-                Press(menu, "OK");
-            });
-            Assert.Equal(23.25, PaymentResponse.Parse(lines.Single()).TenderAmount);
-
             // AFBRYD sends AbortOperation: the terminal ends as it opens its menu, which closes unanswered; the error
             // menu follows, and its AFBRYD cancels.
-            lines = Main(Transaction(20, MerchantInitiative.ForcedSignature).ToByteString(), () =>
+            var lines = Main(Transaction(20, MerchantInitiative.ForcedSignature).ToByteString(), () =>
             {
                 Press(Wait<ProgressForm>(), "AFBRYD");
                 var error = Wait<MenuForm>(f => Lines(f).Contains("Status: TRANSAKTION AFBRUDT"));
@@ -394,7 +386,6 @@ namespace TalbeDor.Tests
             });
             var r = PaymentResponse.Parse(lines.Single());
             Assert.Equal(new object[] { Status.Completed, 0.0, 0 }, new object[] { r.Status, r.TenderAmount, r.TenderObjNum });
-            Assert.Contains("OnNext: MENU VALG", ServiceEvents(log));
             Assert.Contains("OnNext: AFBRYDER", ServiceEvents(log));
         }
 

@@ -1,17 +1,17 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Data.Odbc;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Text;
-using TalbeDor.DataAccess.Database;
 using Xunit;
 
 namespace TalbeDor.Tests
 {
-    /// <summary>The stand-in MICROS database (stubs/micros-db), reached as the program reaches it.</summary>
+    /// <summary>The stand-in MICROS database (stubs/micros-db), reached through the ODBC data source the program uses.</summary>
     public static class MicrosDb
     {
         /// <summary>Reloads the seed data (start.sh --reset; talbedor.sh points ODBCSYSINI at its folder).</summary>
@@ -21,23 +21,29 @@ namespace TalbeDor.Tests
             using (var p = Process.Start(start)) { p.StandardOutput.ReadToEnd(); p.WaitForExit(); Assert.Equal(0, p.ExitCode); }
         }
 
-        /// <summary>The first column of each row, as text.</summary>
+        /// <summary>The first column of each row, as text; the values are the statement's ? parameters.</summary>
         public static string[] Query(string sql, params object[] values)
         {
-            using (var proxy = new MicrosDatabaseProxy())
-                return proxy.ExecuteQuery(string.Format(sql, values)).Rows.Cast<DataRow>().Select(r => Convert.ToString(r[0])).ToArray();
+            using (var connection = new OdbcConnection("DSN=micros"))
+            using (var adapter = new OdbcDataAdapter(sql, connection))
+            {
+                foreach (var value in values) adapter.SelectCommand.Parameters.AddWithValue("", value);
+                var table = new DataTable();
+                adapter.Fill(table);
+                return table.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[0])).ToArray();
+            }
         }
 
         /// <summary>Total due, open flag and workstation of a check, e.g. "385.00 T ".</summary>
         public static string Check(int number)
         {
-            return Query("select amt_due_ttl || ' ' || chk_open || ' ' || coalesce(uws_seq::text, '') from micros.chk_dtl where chk_num = {0}", number).Single();
+            return Query("select amt_due_ttl || ' ' || chk_open || ' ' || coalesce(uws_seq::text, '') from micros.chk_dtl where chk_num = ?", number).Single();
         }
 
         /// <summary>The postings on a check: type, object number and amount, e.g. "T11:265.00".</summary>
         public static string Postings(int number)
         {
-            return string.Join(" ", Query("select t.dtl_type || t.obj_num || ':' || t.amount from micros.trans_dtl t join micros.chk_dtl c on c.chk_seq = t.chk_seq where c.chk_num = {0} order by t.trans_seq", number));
+            return string.Join(" ", Query("select t.dtl_type || t.obj_num || ':' || t.amount from micros.trans_dtl t join micros.chk_dtl c on c.chk_seq = t.chk_seq where c.chk_num = ? order by t.trans_seq", number));
         }
     }
 

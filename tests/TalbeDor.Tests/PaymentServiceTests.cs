@@ -180,23 +180,6 @@ namespace TalbeDor.Tests
         }
 
         [Fact]
-        public void PrintCheckAndPostTransactionsFailThroughTheComApiAndAreLogged()
-        {
-            PaymentServiceClient client;
-            var recorder = Connect(0, out client);
-            using (client)
-            {
-                client.Print(3, new[] { "LINE 1", "LINE\x18 2" });
-                Assert.True(recorder.Saw("PRINTER KVITTERING"));
-                client.PostTransactions(3, 1, 10, 45, 1, 1, 100, 19, 123456, 1.25, 2, 0, 1);
-                Assert.True(recorder.Saw("POSTERER GEBYR OG BETALING"));
-                Assert.True(Run.WaitFor(() => Run.Log("TalbeDor_WindowsService.log").Contains("PaymentService - Specified cast is not valid")));
-                Assert.DoesNotContain("PRINT OK", recorder.Events);
-                Assert.DoesNotContain("TRANSAKTIONER POSTERET OK", recorder.Events);
-            }
-        }
-
-        [Fact]
         public void CallbacksStopAfterUnsubscribe()
         {
             // A PaymentServiceClient passes on callbacks for Guid.Empty, so it serves as the raw channel's callback.

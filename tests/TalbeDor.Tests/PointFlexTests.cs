@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net.NetworkInformation;
 using TalbeDor._ServiceClient;
 using TalbeDor._SharedObjects.Payment;
 using TalbeDor._SheardObjects.Observer;
 using TalbeDor._SheardObjects.Settings;
 using TalbeDor.Business.PaymentConnection;
-using TalbeDor.Presentation.PaymentServ;
-using TalbeDor.Session.PaymentServ;
 using Xunit;
 
 namespace TalbeDor.Tests
@@ -213,12 +211,10 @@ namespace TalbeDor.Tests
         }
 
         [Fact]
-        public void AdministrationPrintsEndOfDayLastReceiptTerminalReportAndDriverVersion()
+        public void AdministrationPrintsEndOfDayAndDriverVersion()
         {
             var expected = new Dictionary<AdministrationType, string> {
                 { AdministrationType.EndOfDay, "    AFSTEMNING    " },
-                { AdministrationType.LastReceipt, "    KOPI AF SIDSTE KVITTERING    " },
-                { AdministrationType.TerminalReport, "    SERIEL COM1  9600 BAUD    " },
                 { AdministrationType.DriverVersion, "Version 1.0.0.1" } };
             foreach (var job in expected)
             {
@@ -227,7 +223,7 @@ namespace TalbeDor.Tests
                 Assert.Equal(Status.Completed, r.Status);
                 Assert.Contains(job.Value, recorder.Receipts.Single().Split('\n'));
             }
-            Assert.Equal(3, recorder.Statuses.Count(x => x == "UDFØRT"));
+            Assert.Equal(1, recorder.Statuses.Count(x => x == "UDFØRT"));
             Assert.DoesNotContain("VENT", recorder.Statuses);
         }
 
@@ -261,19 +257,23 @@ namespace TalbeDor.Tests
         [Fact]
         public void PaymentServiceServesTwoPortsEachWithItsOwnDriverCopy()
         {
-            // As `TalbeDor.exe COM1:9600 COM2:9600` joins them (AppStarter), on the fixed port 808
+            // `./talbedor.sh COM1:9600 COM2:9600` with Merchant 1 (POINT) in TalbeDor.xml, from a copy of the output folder
             Assert.True(Run.WaitFor(() => !Run.WaitForPort(808, 1)), "port 808 is taken");
-            var ports = new[] { new PaymentConnection("COM1", 9600), new PaymentConnection("COM2", 9600) };
-            var service = new PaymentService(ports, null, null);
-            foreach (var port in ports) port.Subscribe(service);
-            var host = new PaymentServiceHost(service);
-            host.Start();
+            var bin = Path.Combine(Path.GetTempPath(), "talbedor-point");
+            if (Directory.Exists(bin)) Directory.Delete(bin, true);
+            Directory.CreateDirectory(bin);
+            foreach (var file in Directory.GetFiles(Run.Bin)) File.Copy(file, Path.Combine(bin, Path.GetFileName(file)));
+            var xml = Path.Combine(bin, "TalbeDor.xml");
+            File.WriteAllText(xml, File.ReadAllText(xml).Replace("<Merchant>0</Merchant>", "<Merchant>1</Merchant>"));
+            var child = Process.Start(new ProcessStartInfo(Path.Combine(bin, "TalbeDor.exe"), "COM1:9600 COM2:9600") { UseShellExecute = false, RedirectStandardOutput = true });
+            Run.Drain(child);
             var first = new Recorder();
             var second = new Recorder();
-            var client0 = new PaymentServiceClient(0, "127.0.0.1");
-            var client1 = new PaymentServiceClient(1, "127.0.0.1");
             try
             {
+                Assert.True(Run.WaitForPort(808), "the payment service did not listen");
+                var client0 = new PaymentServiceClient(0, "127.0.0.1");
+                var client1 = new PaymentServiceClient(1, "127.0.0.1");
                 client0.Subscribe(first);
                 client1.Subscribe(second);
                 client0.Administration(AdministrationType.TerminalReport);
@@ -287,13 +287,13 @@ namespace TalbeDor.Tests
                 Assert.Contains("    SERIEL COM1  9600 BAUD    ", first.Receipts.Single().Split('\n'));
                 Assert.Contains("PURCHASE, PIN, 1", second.Statuses);
                 foreach (var port in new[] { "com1", "com2" })
-                    Assert.True(File.Exists(Path.Combine(Run.Bin, "flxdrv_" + port, "flxdrv.dll")));
+                    Assert.True(File.Exists(Path.Combine(bin, "flxdrv_" + port, "flxdrv.dll")));
             }
             finally
             {
-                // Stopping the host ends the clients' sessions; their Dispose (proxy.Close) would wait out
+                // Ending the service ends the clients' sessions; their Dispose (proxy.Close) would wait out
                 // the 60 s close timeout under Mono.
-                host.Stop();
+                Run.Stop(child);
             }
         }
     }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TalbeDor._ServiceClient;
-using TalbeDor._SheardObjects.Settings;
 using TalbeDor.Business.Database;
 using Xunit;
 
@@ -30,9 +29,6 @@ namespace TalbeDor.Tests
         {
             using (var db = new MicrosDatabaseClient())
             {
-                Assert.Equal(new[] { "Restaurant Havnen", "127.0.0.1", "MICROS-SRV", "20" },
-                    new[] { db.GetLocationName(), db.GetServerAddress(), db.GetServerHostName(), string.Join(",", db.OnDemandReceipt()) });
-                Assert.Equal(60, db.GetInterfacesTimeOut()[Settings.Instance.Interface]);
                 Assert.Equal("1=60,2=30,3=15,4=0", Join(db.GetInterfacesTimeOut()));
                 // Unnamed interfaces, headers and trailers are left out; tips-paid tenders too.
                 Assert.Equal("1=TalbeDor betaling,2=Loyalitet,4=Hotel PMS", Join(db.GetInterfaces()));

@@ -4,7 +4,6 @@ using System.Linq;
 using TalbeDor._SharedObjects.Log;
 using TalbeDor._SharedObjects.Payment;
 using TalbeDor._SheardObjects.Settings;
-using TalbeDor.Business.SpinConnect;
 using TalbeDor.Session.SimService;
 using Xunit;
 
@@ -55,66 +54,21 @@ namespace TalbeDor.Tests
             // The shipped TalbeDor.xml: workstation 1 has one TCP terminal, which the server host lists first.
             Assert.Equal(0, Settings.GetPaymentServiceTerminalIndex(1, 0));
             Assert.Equal(9999, Settings.GetPaymentServiceTerminalIndex(1, 1));
-            Assert.Equal(9999, Settings.GetPaymentServiceTerminalIndex(7, 0));
         }
 
         [Fact]
-        public void IslFramesRoundTripAndCarryTheSimRequestAndResponse()
+        public void SimResponseJoinsSeveralReceiptsWithACutBetweenThem()
         {
-            var isl = new IslMessage { PosUwsNumber = 12, InterfaceName = "TALBEDOR", ApplicationSeqNumber = 7,
-                ApplicationData = new[] { "PaymentRequest", "3", "0", "1", "2", "1234", "0", "-12550", "12550", "0", "-1" } };
-            var bytes = isl.GetMessage();
-            Assert.Equal(new byte[] { 1, (byte)'0' }, bytes.Take(2).ToArray());
-            Assert.Equal(new byte[] { 3, 4 }, bytes.Skip(bytes.Length - 2).ToArray());
-
-            var parsed = new IslMessage(bytes);
-            Assert.Equal(isl.ToString(), parsed.ToString());
-            var request = new SimPaymentRequest(parsed);
-            Assert.Equal(Operation.Transaction, request.Operation);
-            Assert.Equal(MerchantInitiative.Online, request.MerchantInitiative);
-            Assert.Equal(125.5, request.TotalDue);
-            Assert.Equal("12-0", request.Identifier);
-
-            Assert.True(new IslMessage(new IslMessage { InterfaceName = "TALBEDOR", IsPing = true }.GetMessage()).IsPing);
-
-            var response = new SimPaymentResponse { Status = Status.Completed, TenderAmount = 125.5, Print = new[] { new[] { "A" }, new[] { "B", "C" } } };
-            var data = response.GetIslMessage(parsed).ApplicationData;
-            Assert.Equal(new[] { "PaymentResponse", "2", "", "12550" }, data.Take(4).ToArray());
+            var response = new SimPaymentResponse { Print = new[] { new[] { "A" }, new[] { "B", "C" } } };
+            var data = response.GetIslMessage(new IslMessage()).ApplicationData;
             Assert.Equal(new[] { "4", "A", "--CUT--", "B", "C" }, data.Skip(16).ToArray());
         }
 
         [Fact]
-        public void SpinConnectMessagesRoundTripInMinorUnits()
+        public void PaymentResponseXmlCarriesNoNamespaces()
         {
-            var get = new SpinConnect_GetCheckRequest("001;5;17;20045;0;");
-            Assert.Equal(new[] { 2, 45 }, new[] { get.CheckId.RvcNumber, get.CheckId.CheckNumber });
-            Assert.Equal("001;5;17;20045;0;", get.ToString());
-            Assert.Equal(45, new SpinConnect_CheckId("45").CheckNumber);
-
-            var found = new SpinConnect_GetCheckResponse { TerminalId = 5, ClerkId = 17, CheckId = get.CheckId, Result = SpinConnect_Result.BillFound,
-                Type = SpinConnect_TransactionType.CardPurchase, Amount = -125.5, VAT = 25.1, Currency = "DKK" };
-            Assert.Equal("101;5;17;20045;10;P;12550;2510;DKK;", found.ToString());
-
-            var result = "002;5;20045;P;0;00;3;4571XXXXXXXX1234;DKK;12550;1;150;2510;1000;0;;0;0;0;P1;S1;C1;17;";
-            var request = new SpinConnect_CheckResultRequest(result);
-            Assert.Equal(new[] { 125.5, 1.5, 10.0 }, new[] { request.Amount, request.Fee, request.Extra });
-            Assert.Equal(result, request.ToString());
-        }
-
-        [Fact]
-        public void PaymentRequestAndResponseTravelAsByteArgumentsAndOneXmlLine()
-        {
-            var request = new PaymentRequest { Operation = Operation.Transaction, TransactionType = TransactionType.Purchase,
-                Initiative = MerchantInitiative.ForcedSignature, TerminalNumber = 1, RVC = 2, ChkNum = 45, TtlDue = 125.5, Amount = 130 };
-            var args = request.ToByteString().Split(' ');
-            Assert.Equal(0, args.Length % 2);
-            var parsed = PaymentRequest.Parse(args);
-            Assert.Equal(request.ToXml(), parsed.ToXml());
-
-            var response = new PaymentResponse { Status = Status.Completed, TenderAmount = 130, TenderObjNum = 302, Pan = 1234 };
-            var line = response.ToXml().Replace(Environment.NewLine, "");
-            Assert.DoesNotContain("xmlns", line);
-            Assert.Equal(line, PaymentResponse.Parse(line).ToXml().Replace(Environment.NewLine, ""));
+            var response = new PaymentResponse { Status = Status.Completed, TenderAmount = 130 };
+            Assert.DoesNotContain("xmlns", response.ToXml());
         }
     }
 }

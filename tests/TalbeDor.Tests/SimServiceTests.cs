@@ -101,9 +101,8 @@ namespace TalbeDor.Tests
             var status = Request(3, Operation.StatusRequest);
             Assert.Equal(new[] { "1", "IGANGVÆRENDE TRANSAKTION IKKE FUNDET" }, status.Skip(1).Take(2).ToArray());
 
-            string[] admin;
-            do admin = Request(1, Operation.Administration, administration: AdministrationType.EndOfDay);
-            while (admin[1] == "3");
+            string[] admin = null;
+            Assert.True(Run.WaitFor(() => (admin = Request(1, Operation.Administration, administration: AdministrationType.EndOfDay))[1] != "3"), "the administration did not end");
             Assert.Equal(new[] { "1", "NOT SUPPORTED IN DEMO" }, admin.Skip(1).Take(2).ToArray());
 
             // Workstation 7 has no terminal in TalbeDor.xml.

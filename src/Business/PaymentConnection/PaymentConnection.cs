@@ -26,19 +26,37 @@ namespace TalbeDor.Business.PaymentConnection
         #endregion
 
         #region IPaymentConnection
-        public void Administration(Guid id, AdministrationType administrationType) { connection.Administration(id, administrationType); }
+        public void Administration(Guid id, AdministrationType administrationType)
+        {
+            connection.Administration(id, administrationType);
+        }
 
-        public void Transaction(Guid id, TransactionType type, MerchantInitiative initiative, double amount, int offlineAuth) { connection.Transaction(id, type, initiative, amount, offlineAuth); }
+        public void Transaction(Guid id, TransactionType type, MerchantInitiative initiative, double amount, int offlineAuth)
+        {
+            connection.Transaction(id, type, initiative, amount, offlineAuth);
+        }
 
-        public void SetMenuResult(Guid id, int menuResult) { connection.SetMenuResult(id, menuResult); }
+        public void SetMenuResult(Guid id, int menuResult)
+        {
+            connection.SetMenuResult(id, menuResult);
+        }
 
-        public void AbortOperation(Guid id) { connection.AbortOperation(id); }
+        public void AbortOperation(Guid id)
+        {
+            connection.AbortOperation(id);
+        }
         #endregion
 
         #region IObservableGuid
-        public void Subscribe(IObserverGuid observer) { ((IObservableGuid)connection).Subscribe(observer); }
+        public void Subscribe(IObserverGuid observer)
+        {
+            ((IObservableGuid)connection).Subscribe(observer);
+        }
 
-        public void Unsubscribe(IObserverGuid observer) { ((IObservableGuid)connection).Unsubscribe(observer); }
+        public void Unsubscribe(IObserverGuid observer)
+        {
+            ((IObservableGuid)connection).Unsubscribe(observer);
+        }
         #endregion
     }
 }

@@ -29,6 +29,10 @@ namespace TalbeDor.Session.PaymentServ {
         private IMicrosApiClient apiClient;
         private ILoyalityConnection loyalityConnection;
         private Thread progressThread;
+        // The callbacks go out one after another in the order they were made: the thread pool runs queued
+        // items in any order, and a receipt (OnPrint) that follows OnCompleted is lost to its client.
+        private Task callbacks = Task.FromResult(0);
+        private readonly object callbacksLock = new object();
 
         public void Subscribe() {
             var client = OperationContext.Current;
@@ -42,11 +46,6 @@ namespace TalbeDor.Session.PaymentServ {
             // Found by its session: Mono hands out a new callback channel object on every call.
             lock (observers) { observers.RemoveAll(x => ((IContextChannel)x).SessionId == client.SessionId); }
         }
-
-        // The callbacks go out one after another in the order they were made: the thread pool runs queued
-        // items in any order, and a receipt (OnPrint) that follows OnCompleted is lost to its client.
-        private Task callbacks = Task.FromResult(0);
-        private readonly object callbacksLock = new object();
 
         private void QueueCallback(WaitCallback callback) {
             lock (callbacksLock) { callbacks = callbacks.ContinueWith(t => callback(null)); }
