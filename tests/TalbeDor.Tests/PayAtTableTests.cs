@@ -109,7 +109,7 @@ namespace TalbeDor.Tests
         [Fact]
         public void TerminalFetchesACheckAndPaysItByCardWithTipAndFee()
         {
-            Assert.Equal("101;1;101;101002;10;P;24000;6000;DKK;", Send("001;1;101;101002;0;"));
+            Assert.Equal("101;1;101;101002;10;P;24000;4800;DKK;", Send("001;1;101;101002;0;"));
             Assert.Equal("240.00 T 21", MicrosDb.Check(1002));
 
             var answer = Result(1, "101002", 'P', 0, 3, 24000, 500, 2000, 101);
@@ -125,16 +125,16 @@ namespace TalbeDor.Tests
         public void GetCheckFindsTheCheckByIdTableOrClerk()
         {
             // Without the RVC digits the terminal's RVCs are searched; the answer names the RVC.
-            Assert.Equal("101;1;101;101001;10;P;38500;9625;DKK;", Send("001;1;101;1001;0;"));
+            Assert.Equal("101;1;101;101001;10;P;38500;7700;DKK;", Send("001;1;101;1001;0;"));
             Assert.Equal("385.00 T 21", MicrosDb.Check(1001));
             // The same terminal may fetch the check it holds again.
-            Assert.Equal("101;1;101;101001;10;P;38500;9625;DKK;", Send("001;1;101;101001;0;"));
+            Assert.Equal("101;1;101;101001;10;P;38500;7700;DKK;", Send("001;1;101;101001;0;"));
             // Table 5 has one open check (1000 is closed); table 7 two: a list.
-            Assert.Equal("101;1;0;101001;10;P;38500;9625;DKK;", Send("001;1;0;;5;"));
+            Assert.Equal("101;1;0;101001;10;P;38500;7700;DKK;", Send("001;1;0;;5;"));
             Assert.Equal("102;1;10;2;101002;Bord 7 240.00;101003;Bord 7 129.50;", Send("001;1;0;;7;"));
             // By clerk 103 (object number): the checks of RVC 20, a refund among them.
             Assert.Equal("102;2;10;3;202001;Bord 21 156.00;202002;Bord 22 95.00;202003;Bord 23 -45.00;", Send("001;2;103;;0;"));
-            Assert.Equal("101;2;103;202003;10;R;4500;1125;DKK;", Send("001;2;103;202003;0;"));
+            Assert.Equal("101;2;103;202003;10;R;4500;900;DKK;", Send("001;2;103;202003;0;"));
         }
 
         [Fact]

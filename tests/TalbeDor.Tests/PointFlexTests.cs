@@ -213,14 +213,17 @@ namespace TalbeDor.Tests
         [Fact]
         public void AdministrationPrintsEndOfDayAndDriverVersion()
         {
+            // After a transaction, neither answer carries its tender or card.
+            Transaction(TransactionType.Refund, MerchantInitiative.Pin, -45.00);
+            recorder.Statuses.Clear();
             var expected = new Dictionary<AdministrationType, string> {
-                { AdministrationType.EndOfDay, "    AFSTEMNING    " },
-                { AdministrationType.DriverVersion, "Version 1.0.0.1" } };
+                { AdministrationType.DriverVersion, "Version 1.0.0.1" },
+                { AdministrationType.EndOfDay, "    AFSTEMNING    " } };
             foreach (var job in expected)
             {
                 recorder.Receipts.Clear();
                 var r = Administration(job.Key);
-                Assert.Equal(Status.Completed, r.Status);
+                Assert.Equal(new object[] { Status.Completed, 0.0, null }, new object[] { r.Status, r.TenderAmount, r.CardNumber });
                 Assert.Contains(job.Value, recorder.Receipts.Single().Split('\n'));
             }
             Assert.Equal(1, recorder.Statuses.Count(x => x == "UDFØRT"));

@@ -68,7 +68,8 @@ namespace TalbeDor.Tests
         [Fact]
         public void PaymentServicePostsGratuityThenTenderAndFeeAndPrintsTheReceipt()
         {
-            Post(102, 10, 1003, 4, 129.50, 11, 5, 10);
+            // What a terminal answers for the 129.50 check: its tender holds the fee and the gratuity.
+            Post(102, 10, 1003, 4, 144.50, 11, 5, 10);
 
             Assert.Equal("S1:10.00 S2:5.00 T11:144.50", MicrosDb.Postings(1003));
             Assert.Equal("0.00 F ", MicrosDb.Check(1003));

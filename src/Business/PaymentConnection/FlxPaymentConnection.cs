@@ -789,8 +789,7 @@ namespace TalbeDor.Business.PaymentConnection
                         int ver = flxDriverInstance.flxGetDllVersion();
                         string version = string.Format("{0:x01}.{1:x01}.{2:x01}.{3:x01}", (ver >> 24) & 0xF, (ver >> 16) & 0xF, (ver >> 8) & 0xF,(ver >> 0) & 0xF);
                         CallOnPrint(currentClient, new string[] { "Point Flex Driver", "Version " + version });
-                        // Unlike the other paths, this one does not create a new response first,
-                        // so fields left over from the previous operation stay in the response.
+                        response = new PaymentResponse();
                         response.Status = Status.Completed;
                         response.StatusMessage = "COMPLETED";
                         CallOnCompleted(currentClient, response);

@@ -1,3 +1,5 @@
+using System;
+
 namespace TalbeDor._SharedObjects.Database
 {
     /// <summary>
@@ -18,8 +20,8 @@ namespace TalbeDor._SharedObjects.Database
         {
             get
             {
-                // VAT is always 25% of TotalDue, so 100.00 gives 25.00.
-                return TotalDue * 0.25;
+                // TotalDue is the gross amount and VAT is 25% of the net, so a fifth of it: 100.00 gives 20.00.
+                return Math.Round(TotalDue * 0.2, 2);
             }
         }
 
