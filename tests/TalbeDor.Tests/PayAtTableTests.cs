@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using Xunit;
 
 namespace TalbeDor.Tests
@@ -191,6 +192,21 @@ namespace TalbeDor.Tests
             Assert.Equal("401;9;1;", Send("004;9;1.0;;"));
             Assert.Equal("201;0;;2;;;", Send("002;1;101001;P"));
             Assert.Equal("", Send("009;1;"));
+        }
+
+        [Fact]
+        public void AMessageThatArrivesInPartsIsReadWhole()
+        {
+            using (var client = new TcpClient("127.0.0.1", 5011) { NoDelay = true })
+            {
+                foreach (var part in new[] { "001;1;101;1010", "02;0;" })
+                {
+                    client.GetStream().Write(Latin9.GetBytes(part), 0, part.Length);
+                    Thread.Sleep(100);
+                }
+                using (var reader = new StreamReader(client.GetStream(), Latin9))
+                    Assert.Equal("101;1;101;101002;10;P;24000;4800;DKK;", reader.ReadToEnd());
+            }
         }
     }
 }

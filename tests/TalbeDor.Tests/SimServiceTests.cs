@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading;
 using TalbeDor._SharedObjects.Payment;
 using TalbeDor.Session.SimService;
 using Xunit;
@@ -108,6 +109,35 @@ namespace TalbeDor.Tests
             // Workstation 7 has no terminal in TalbeDor.xml.
             var none = PollToTheEnd(7, 4713, 500).Last();
             Assert.Equal(new[] { "1", "TERMINAL FINDES IKKE" }, none.Skip(1).Take(2).ToArray());
+        }
+
+        [Fact]
+        public void AFrameEndingInAShortPartIsAnsweredAndTheServiceHangsUpAfterTheWorkstation()
+        {
+            var ping = new IslMessage { InterfaceName = "TALBEDOR", IsPing = true }.GetMessage();
+            using (var client = new TcpClient("127.0.0.1", 5010) { NoDelay = true, ReceiveTimeout = 5000 })
+            {
+                var stream = client.GetStream();
+                stream.Write(ping, 0, 20);
+                Thread.Sleep(200);
+                stream.Write(ping, 20, ping.Length - 20);
+                var buffer = new byte[4096];
+                Assert.Equal(ping, buffer.Take(stream.Read(buffer, 0, buffer.Length)));
+                client.Client.Shutdown(SocketShutdown.Send);
+                Assert.Equal(0, stream.Read(buffer, 0, buffer.Length));
+            }
+        }
+
+        [Fact]
+        public void AWorkstationThatResetsItsConnectionLeavesTheServiceAnswering()
+        {
+            // Closing the socket (not the TcpClient, which shuts down first) with a zero linger sends a reset.
+            var client = new TcpClient("127.0.0.1", 5010) { LingerState = new LingerOption(true, 0) };
+            Thread.Sleep(200);
+            client.Client.Close();
+            Thread.Sleep(500);
+            var ping = new IslMessage { InterfaceName = "TALBEDOR", IsPing = true }.GetMessage();
+            Assert.Equal(ping, Send(ping));
         }
     }
 }

@@ -69,10 +69,10 @@ namespace TalbeDor.Presentation.PaymentServ
             LogManager.Log("Adding service endpoint");
             netTcpServiceHost.AddServiceEndpoint(typeof(Session.PaymentServ.IPaymentService), new NetTcpBinding(SecurityMode.None), "PaymentService");
 
-            //Enable debug mode (Show exceptions in SOAP faults)
-            LogManager.Log("Setting debug behavior to include exeptions in faults");
+            //Keep exception details out of the faults remote callers receive
+            LogManager.Log("Setting debug behavior to leave exceptions out of faults");
             ServiceDebugBehavior debug = netTcpServiceHost.Description.Behaviors.Find<ServiceDebugBehavior>();
-            debug.IncludeExceptionDetailInFaults = true;
+            debug.IncludeExceptionDetailInFaults = false;
 
             //Start host
             LogManager.Log("Opening net.tcp ServiceHost for incoming connections");

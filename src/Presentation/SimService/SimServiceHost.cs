@@ -52,13 +52,18 @@ namespace TalbeDor.Presentation.SimService {
             catch (Exception ex) {
                 LogManager.Log(ex);
             }
+            finally {
+                listener.Close();
+            }
         }
 
         public void AcceptCallback(IAsyncResult ar) {
             LogManager.Log("New client connected");
             allDone.Set();
             var listener = (Socket)ar.AsyncState;
-            var handler = listener.EndAccept(ar);
+            Socket handler;
+            try { handler = listener.EndAccept(ar); }
+            catch (Exception ex) { LogManager.Log(ex); return; }
             var state = new StateObject();
             state.workSocket = handler;
             handler.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReadCallback), state);
@@ -67,10 +72,12 @@ namespace TalbeDor.Presentation.SimService {
         public void ReadCallback(IAsyncResult ar) {
             var state = (StateObject)ar.AsyncState;
             var handler = state.workSocket;
-            var read = handler.EndReceive(ar);
+            var read = 0;
+            try { read = handler.EndReceive(ar); }
+            catch (Exception ex) { LogManager.Log(ex); }
             var buffer = state.buffer.Take(read).ToArray();
             LogManager.Log("Received {0} bytes from client", read);
-            if (buffer.Length > 28) {
+            if (read > 0) {
                 if (state.pending.Length == 0) {
                     state.pending = buffer;
                 }
@@ -85,9 +92,13 @@ namespace TalbeDor.Presentation.SimService {
                     var tmpCopy = state.pending.Clone() as byte[];
                     state.pending = new byte[0];
                     ThreadPool.QueueUserWorkItem((x) => {
-                        var remoteEndPoint = handler.RemoteEndPoint;
-                        var response = simService.ProcessMessage(tmpCopy);
-                        Send(handler, response);
+                        // The client may have gone and its socket been closed meanwhile.
+                        try {
+                            var remoteEndPoint = handler.RemoteEndPoint;
+                            var response = simService.ProcessMessage(tmpCopy);
+                            Send(handler, response);
+                        }
+                        catch (Exception ex) { LogManager.Log(ex); }
                     });
                 }
                 else {
@@ -95,7 +106,10 @@ namespace TalbeDor.Presentation.SimService {
                 }
                 handler.BeginReceive(state.buffer, 0, StateObject.BufferSize, 0, new AsyncCallback(ReadCallback), state);
             }
-            else { LogManager.Log("Client has disconnected"); }
+            else {
+                LogManager.Log("Client has disconnected");
+                handler.Close();
+            }
         }
 
         private void Send(Socket handler, byte[] byteData) {
@@ -109,7 +123,7 @@ namespace TalbeDor.Presentation.SimService {
                 handler.EndSend(ar);
             }
             catch (Exception e) {
-                Console.WriteLine(e.ToString());
+                LogManager.Log(e);
             }
         }
 

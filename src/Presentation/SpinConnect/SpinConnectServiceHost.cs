@@ -44,6 +44,7 @@ namespace TalbeDor.Presentation.SpinConnect {
                 LogManager.Log("TcpListener started");
             } catch (Exception ex) {
                 LogManager.Log(ex);
+                throw;
             }
         }
 
@@ -65,16 +66,21 @@ namespace TalbeDor.Presentation.SpinConnect {
         #region TCP Methods
         private void IPListener() {
             //Listen for incomming connections
-            while (true) {
-                //Wait for connection
-                TcpClient newClient = tcpListener.AcceptTcpClient();
+            try {
+                while (true) {
+                    //Wait for connection
+                    TcpClient newClient = tcpListener.AcceptTcpClient();
 
-                LogManager.Log("New client has connected", newClient.Client.RemoteEndPoint.ToString());
+                    LogManager.Log("New client has connected", newClient.Client.RemoteEndPoint.ToString());
 
-                //Spawn new thread and handle communication on it
-                Thread clientThread = new Thread(new ParameterizedThreadStart(CommunicationHandler));
-                clientThread.IsBackground = true;
-                clientThread.Start(newClient);
+                    //Spawn new thread and handle communication on it
+                    Thread clientThread = new Thread(new ParameterizedThreadStart(CommunicationHandler));
+                    clientThread.IsBackground = true;
+                    clientThread.Start(newClient);
+                }
+            } catch (Exception ex) {
+                //The listener has stopped or failed
+                LogManager.Log(ex);
             }
         }
 
@@ -84,6 +90,7 @@ namespace TalbeDor.Presentation.SpinConnect {
             NetworkStream clientStream = tcpClient.GetStream();
             byte[] message = new byte[4096];
             int bytesRead = 0;
+            int length = 0;
             bool socketError = false;
 
             //Read incomming data
@@ -91,8 +98,11 @@ namespace TalbeDor.Presentation.SpinConnect {
                 bytesRead = 0;
 
                 try {
-                    //Read possible multiple packages
-                    bytesRead = clientStream.Read(message, 0, 4096);
+                    //Read possible multiple packages, each after the ones before
+                    if (length == message.Length)
+                        Array.Resize(ref message, message.Length * 2);
+                    bytesRead = clientStream.Read(message, length, message.Length - length);
+                    length += bytesRead;
                     LogManager.Log("Received {0} bytes from client", bytesRead.ToString());
                 } catch (Exception ex) {
                     LogManager.Log(ex);
@@ -102,16 +112,17 @@ namespace TalbeDor.Presentation.SpinConnect {
                     //No point in continuing
                 }
             }
-            while (clientStream.DataAvailable);
+            //A message may come in several packages: wait a moment for the next one
+            while (bytesRead > 0 && (clientStream.DataAvailable || tcpClient.Client.Poll(200000, SelectMode.SelectRead)));
 
             if (!socketError)
                 LogManager.Log("Client has disconnected");
 
-            if (bytesRead > 0) {
+            if (length > 0 && !socketError) {
                 clientStream.Flush();
 
                 //Parse string
-                string data = Encoding.GetEncoding("ISO-8859-15").GetString(message, 0, message.Length);
+                string data = Encoding.GetEncoding("ISO-8859-15").GetString(message, 0, length);
                 
                 string sendData = messageProcessor.ProcessMessage(data);
 
