@@ -122,6 +122,17 @@ namespace TalbeDor.Tests
         }
 
         [Fact]
+        public void ACardTenderIsNotPostedWhenThePosRefusesItsGratuity()
+        {
+            // Service charge 1 (Gratuity) is no longer a service charge: the tip's post fails.
+            MicrosDb.Query("update micros.dsvc_def set type = 'D' where obj_num = 1 returning obj_num");
+            Send("001;1;101;101002;0;");
+            Result(1, "101002", 'P', 0, 3, 24000, 500, 2000, 101);
+            Assert.Equal("", MicrosDb.Postings(1002));
+            Assert.Equal("240.00 T ", MicrosDb.Check(1002));
+        }
+
+        [Fact]
         public void GetCheckFindsTheCheckByIdTableOrClerk()
         {
             // Without the RVC digits the terminal's RVCs are searched; the answer names the RVC.

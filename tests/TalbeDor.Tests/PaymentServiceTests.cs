@@ -158,6 +158,19 @@ namespace TalbeDor.Tests
         }
 
         [Fact]
+        public void APostingThatFailsIsReported()
+        {
+            PaymentServiceClient client;
+            var recorder = Connect(0, out client);
+            using (client)
+            {
+                // This service posts through the MICROS COM API, whose calls fail on this machine.
+                client.PostTransactions(3, 102, 10, 1003, 4, 1, 129.5, 11, 0, 0, 2, 0, 1);
+                Assert.True(recorder.Saw("TRANSAKTIONER IKKE POSTERET"), string.Join(", ", recorder.Events));
+            }
+        }
+
+        [Fact]
         public void ATerminalNumberThatDoesNotExistIsAnsweredForEveryOperation()
         {
             PaymentServiceClient client;

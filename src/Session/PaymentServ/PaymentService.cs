@@ -241,7 +241,7 @@ namespace TalbeDor.Session.PaymentServ {
                     LogManager.Log("Print completed in {0} ms", stopwatch.ElapsedMilliseconds);
                     OnNext(id, "PRINT OK");
                 }
-                catch (Exception ex) { LogManager.Log(ex); }
+                catch (Exception ex) { LogManager.Log(ex); OnNext(id, "KVITTERING IKKE UDSKREVET"); }
             });
         }
 
@@ -272,7 +272,7 @@ namespace TalbeDor.Session.PaymentServ {
                     LogManager.Log("Transactions posted in {0} ms", stopwatch.ElapsedMilliseconds);
                     OnNext(id, "TRANSAKTIONER POSTERET OK");
                 }
-                catch (Exception ex) { LogManager.Log(ex); }
+                catch (Exception ex) { LogManager.Log(ex); OnNext(id, "TRANSAKTIONER IKKE POSTERET"); }
             });
         }
 

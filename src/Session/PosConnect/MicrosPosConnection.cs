@@ -77,11 +77,12 @@ namespace TalbeDor.Session.PosConnect
                 if (check.TotalDue > 0)
                 {
                     // Posts a zero-amount Other transaction using the service-total object, and
-                    // the total due it returns replaces the check's stored value. Because the
-                    // nested lookup passes false, this cannot recurse.
+                    // the total due it returns replaces the check's stored value; a post that
+                    // fails leaves the stored value. Because the nested lookup passes false, this
+                    // cannot recurse.
                     if (checkForAutoDiscount)
                     {
-                        double totalDue = 0;
+                        double totalDue = check.TotalDue;
                         PostTransaction(ref totalDue, check.CheckNumber, 0
                        , string.Empty, check.RvcId, check.Employee, ServiceTotal, PaymentType.Other, 0, 0, terminalId);
                         check.TotalDue = totalDue;
@@ -141,13 +142,18 @@ namespace TalbeDor.Session.PosConnect
                 if (type == PaymentType.Card)
                 {
                     // The tip is posted as its own transaction before the card tender, and it
-                    // updates totalDue first.
+                    // updates totalDue first. When it posts nothing, the card tender (which holds
+                    // the tip) is not posted either, and the empty array is returned.
                     if (extra > 0)
                     {
                         // post gratuity
-                        apiClient.PostTransaction(employeeNumber, rvcId, checkNumber
+                        err = apiClient.PostTransaction(employeeNumber, rvcId, checkNumber
                             , check.CheckSeq, check.OrderType, 0 , ServiceTotal, 0, extra
                             , TipsObjectNum, ref totalDue);
+                        if (err.Length == 0)
+                        {
+                            return err;
+                        }
                     }
                     // An issuer id with no mapping falls back to the default card tender.
                     int tenderMediaToUse = CardIssuerId.ContainsKey(crcId) ? CardIssuerId[crcId] : DefaultCardTender;

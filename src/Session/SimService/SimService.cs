@@ -14,8 +14,7 @@ namespace TalbeDor.Session.SimService
     public class SimService : ISimService
     {
         /// <summary>
-        /// Holds one client per request identifier across calls. The first lookup below reads it
-        /// without a lock.
+        /// Holds one client per request identifier across calls. Every access holds its lock.
         /// </summary>
         static IDictionary<string, _ServiceClient.SimTransactionClient> ongoingTransactions =
             new Dictionary<string, _ServiceClient.SimTransactionClient>();
@@ -37,9 +36,16 @@ namespace TalbeDor.Session.SimService
                 SimPaymentResponse response = null;
 
                 // Check if we have an active transaction
-                if (ongoingTransactions.ContainsKey(request.Identifier) && (request.Operation == Operation.Transaction || request.Operation == Operation.Administration))
+                _ServiceClient.SimTransactionClient transactionClient = null;
+                lock (ongoingTransactions)
                 {
-                    var transactionClient = ongoingTransactions[request.Identifier];
+                    if (ongoingTransactions.ContainsKey(request.Identifier))
+                    {
+                        transactionClient = ongoingTransactions[request.Identifier];
+                    }
+                }
+                if (transactionClient != null && (request.Operation == Operation.Transaction || request.Operation == Operation.Administration))
+                {
                     // The same check and amount means the workstation is polling the running
                     // transaction. Any other request aborts the old transaction and starts a new
                     // one below.
@@ -50,9 +56,12 @@ namespace TalbeDor.Session.SimService
                     else
                     {
                         transactionClient.AbortOperation();
-                        if (ongoingTransactions.ContainsKey(request.Identifier))
+                        lock (ongoingTransactions)
                         {
-                            ongoingTransactions.Remove(request.Identifier);
+                            if (ongoingTransactions.ContainsKey(request.Identifier))
+                            {
+                                ongoingTransactions.Remove(request.Identifier);
+                            }
                         }
                     }
                 }
