@@ -4,6 +4,7 @@
 // (Win32_PnPEntity: this stand-in knows no plug-and-play devices) has no instances.
 using System.Collections;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Net.NetworkInformation;
 using System.Text.RegularExpressions;
@@ -29,7 +30,7 @@ namespace System.Management
     }
 
     /// <summary>A WMI object: its properties by name.</summary>
-    public class ManagementBaseObject
+    public class ManagementBaseObject : Component
     {
         private readonly Dictionary<string, object> properties = new Dictionary<string, object>();
 
@@ -55,7 +56,7 @@ namespace System.Management
         }
     }
 
-    public class ManagementClass
+    public class ManagementClass : Component
     {
         private readonly string className;
 
@@ -75,12 +76,13 @@ namespace System.Management
             {
                 var adapter = new ManagementObject();
                 adapter["Caption"] = nic.Description;
+                adapter["SettingID"] = nic.Id;
                 return adapter;
             }));
         }
     }
 
-    public class ManagementObjectCollection : IEnumerable
+    public class ManagementObjectCollection : IEnumerable, IDisposable
     {
         private readonly List<ManagementObject> objects;
 
@@ -93,9 +95,13 @@ namespace System.Management
         {
             return objects.GetEnumerator();
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : Component
     {
         private readonly SelectQuery query;
 

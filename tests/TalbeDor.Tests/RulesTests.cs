@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using TalbeDor._SharedObjects.Log;
 using TalbeDor._SharedObjects.Payment;
 using TalbeDor._SheardObjects.Settings;
@@ -54,6 +56,37 @@ namespace TalbeDor.Tests
             // The shipped TalbeDor.xml: workstation 1 has one TCP terminal, which the server host lists first.
             Assert.Equal(0, Settings.GetPaymentServiceTerminalIndex(1, 0));
             Assert.Equal(9999, Settings.GetPaymentServiceTerminalIndex(1, 1));
+        }
+
+        [Fact]
+        public void TheSecondRs232TerminalOfAWorkstationIsFoundAsItself()
+        {
+            var s = Settings.Instance;
+            var saved = Tuple.Create(s.Workstations, s.ServerHostName);
+            try
+            {
+                var app = new AppSettings();
+                app.Workstations.AddRange(new[] { "1:WS:server:RS232:COM1:9600::", "1:WS:server:RS232:COM2:9600::" });
+                s.ServerHostName = "server";
+                s.Workstations = new Settings(app).Workstations;
+                Assert.Equal(1, Settings.GetPaymentServiceTerminalIndex(1, 1));
+            }
+            finally { s.Workstations = saved.Item1; s.ServerHostName = saved.Item2; }
+        }
+
+        [Fact]
+        public void AConfigFileWithAMalformedEntryIsReportedNotReplacedByDefaults()
+        {
+            var cached = typeof(Settings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
+            var path = Path.Combine(Path.GetDirectoryName(typeof(Settings).Assembly.Location), "TalbeDor.xml");
+            var saved = Tuple.Create(cached.GetValue(null), File.ReadAllBytes(path));
+            try
+            {
+                File.WriteAllText(path, File.ReadAllText(path).Replace("<string>1:20</string>", "<string>1-20</string>"));
+                cached.SetValue(null, null);
+                Assert.ThrowsAny<Exception>(() => Settings.Instance);
+            }
+            finally { File.WriteAllBytes(path, saved.Item2); cached.SetValue(null, saved.Item1); }
         }
 
         [Fact]

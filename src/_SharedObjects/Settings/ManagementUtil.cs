@@ -35,17 +35,23 @@ namespace TalbeDor._SharedObjects.Settings
 
             // Initialize the searcher with the query
             // and invoke the query via Get()
-            ManagementObjectSearcher MOS = new ManagementObjectSearcher(new ManagementScope(), new SelectQuery(query));
-            // The Name is expected to end with "(COMn)". The text from the first "(" onward is
-            // kept and the brackets are stripped, so "USB Serial Port (COM4)" gives "COM4".
-            foreach (ManagementObject queryObj in MOS.Get())
+            using (ManagementObjectSearcher MOS = new ManagementObjectSearcher(new ManagementScope(), new SelectQuery(query)))
+            using (ManagementObjectCollection results = MOS.Get())
             {
-                string name = queryObj["Name"] as string;;
-                int start = name.IndexOf("(");
-                portLst.Add(name.Substring(start, name.Length - start)
-                    .Replace("(", "")
-                    .Replace(")", ""));
-            }          
+                // The Name is expected to end with "(COMn)". The text from the first "(" onward is
+                // kept and the brackets are stripped, so "USB Serial Port (COM4)" gives "COM4".
+                foreach (ManagementObject queryObj in results)
+                {
+                    using (queryObj)
+                    {
+                        string name = queryObj["Name"] as string;;
+                        int start = name.IndexOf("(");
+                        portLst.Add(name.Substring(start, name.Length - start)
+                            .Replace("(", "")
+                            .Replace(")", ""));
+                    }
+                }
+            }
             return portLst.ToArray();
 
         }
@@ -57,8 +63,9 @@ namespace TalbeDor._SharedObjects.Settings
         public static void CheckDnsAndGateway()
         {
             string nic = "Network Connection";
-            string dns = string.Empty;
-            string gateway = string.Empty;
+            // The DNS server and gateway to set, by adapter id (NetworkInterface.Id, WMI SettingID)
+            Dictionary<string, string> dns = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+            Dictionary<string, string> gateway = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
             var query = NetworkInterface.GetAllNetworkInterfaces().Where(x => x.Description.Contains(nic));
 
@@ -69,59 +76,62 @@ namespace TalbeDor._SharedObjects.Settings
                 // A public IPv4 resolver is used when the adapter has no IPv4 DNS server at all.
                 if (!ip.DnsAddresses.Any(x => x.AddressFamily == AddressFamily.InterNetwork))
                 {
-                    dns = "8.8.8.8";
+                    dns[network.Id] = "8.8.8.8";
                 }
 
                 if (ip.GatewayAddresses.Count() == 0 || ip.GatewayAddresses[0].Address.ToString() == "0.0.0.0")
                 {
-                    IPHostEntry host = Dns.GetHostEntry(Dns.GetHostName());
-                    var address = host.AddressList.FirstOrDefault(x => x.AddressFamily == AddressFamily.InterNetwork);
+                    var address = ip.UnicastAddresses.Select(x => x.Address).FirstOrDefault(x => x.AddressFamily == AddressFamily.InterNetwork);
                     if (address != null)
                     {
                         byte[] address_bytes = address.GetAddressBytes();
                         address_bytes[3] = 1;
-                        gateway = new IPAddress(address_bytes).ToString();
+                        gateway[network.Id] = new IPAddress(address_bytes).ToString();
                     }
                 }
             }
 
             // Configuration goes through Win32_NetworkAdapterConfiguration and is matched by
-            // Caption with the same "Network Connection" text. The values applied are the last
-            // ones computed in the loop above.
-            ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-            ManagementObjectCollection col = mc.GetInstances();
-            string caption;
-
-            foreach (ManagementObject adapter in col)
+            // Caption with the same "Network Connection" text. Each adapter gets only the values
+            // computed above for its own SettingID.
+            using (ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration"))
+            using (ManagementObjectCollection col = mc.GetInstances())
             {
-                caption = adapter["Caption"] as string;
+                string caption;
 
-                if (caption.Contains(nic))
+                foreach (ManagementObject adapter in col)
                 {
-                    // Failures while applying settings are swallowed, so a failed repair never
-                    // stops the caller.
-                    try
-                    {
-                        if (!string.IsNullOrEmpty(dns))
-                        {
-                            var setDns = adapter.GetMethodParameters("SetDNSServerSearchOrder");
-                            // The string is split on commas so that a list of servers could be
-                            // passed. Here it is a single address.
-                            setDns["DNSServerSearchOrder"] = dns.Split(',');
-                            adapter.InvokeMethod("SetDNSServerSearchOrder", setDns, null);
-                        }
+                    caption = adapter["Caption"] as string;
 
-                        if (!string.IsNullOrEmpty(gateway))
-                        {
-                            var setGateways = adapter.GetMethodParameters("SetGateways");
-                            setGateways["DefaultIPGateway"] = new string[] { gateway };
-                            // A metric of 1 is given for the single gateway entry.
-                            setGateways["GatewayCostMetric"] = new int[] { 1 };
-                            adapter.InvokeMethod("SetGateways", setGateways, null);
-                        }
-                    }
-                    catch (Exception)
+                    if (caption.Contains(nic))
                     {
+                        // Failures while applying settings are swallowed, so a failed repair never
+                        // stops the caller.
+                        try
+                        {
+                            string id = adapter["SettingID"] as string;
+
+                            if (dns.ContainsKey(id))
+                            {
+                                var setDns = adapter.GetMethodParameters("SetDNSServerSearchOrder");
+                                // The string is split on commas so that a list of servers could be
+                                // passed. Here it is a single address.
+                                setDns["DNSServerSearchOrder"] = dns[id].Split(',');
+                                adapter.InvokeMethod("SetDNSServerSearchOrder", setDns, null);
+                            }
+
+                            if (gateway.ContainsKey(id))
+                            {
+                                var setGateways = adapter.GetMethodParameters("SetGateways");
+                                setGateways["DefaultIPGateway"] = new string[] { gateway[id] };
+                                // A metric of 1 is given for the single gateway entry.
+                                setGateways["GatewayCostMetric"] = new int[] { 1 };
+                                adapter.InvokeMethod("SetGateways", setGateways, null);
+                            }
+                        }
+                        catch (Exception)
+                        {
+                        }
                     }
                 }
             }

@@ -19,15 +19,15 @@ namespace TalbeDor._SharedObjects.Settings
         {
             LogManager.Log("Extracting " + ressourse);
             var name = Assembly.GetExecutingAssembly().GetManifestResourceNames().FirstOrDefault(x => x.Contains(ressourse));
-            var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(name);
             // The file is created with the resource length as its buffer size and is overwritten
             // if it exists.
-            var fs = File.Create(filename, (int)stream.Length);
-
-            var data = new byte[stream.Length];
-            stream.Read(data, 0, data.Length);
-            fs.Write(data, 0, data.Length);
-            fs.Close();
+            using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(name))
+            using (var fs = File.Create(filename, (int)stream.Length))
+            {
+                var data = new byte[stream.Length];
+                stream.Read(data, 0, data.Length);
+                fs.Write(data, 0, data.Length);
+            }
         }
 
         /// <summary>
@@ -37,9 +37,11 @@ namespace TalbeDor._SharedObjects.Settings
         {
             LogManager.Log("Reading text file " + ressourse);
             var name = Assembly.GetExecutingAssembly().GetManifestResourceNames().FirstOrDefault(x => x.Contains(ressourse));
-            var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(name);
-            var sr = new StreamReader(stream);
-            return sr.ReadToEnd();
+            using (var stream = Assembly.GetExecutingAssembly().GetManifestResourceStream(name))
+            using (var sr = new StreamReader(stream))
+            {
+                return sr.ReadToEnd();
+            }
         }
 
         /// <summary>

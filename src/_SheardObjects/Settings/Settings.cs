@@ -5,6 +5,7 @@ using System.Net;
 using System.Reflection;
 using System.Xml.Serialization;
 using System.IO;
+using TalbeDor._SharedObjects.Log;
 
 namespace TalbeDor._SheardObjects.Settings
 {
@@ -50,14 +51,14 @@ namespace TalbeDor._SheardObjects.Settings
 			//If too few items in list, exit
 			if(localTmPeripherals.Count < (terminalNumber + 1)) return 9999;
 
-			string ip = localTmPeripherals[terminalNumber].Ip;
+			Workstation terminal = localTmPeripherals[terminalNumber];
 
 			//Get all terminals on current host
 			List<Workstation> terminals = GetPaymentConnectionsForHostname(Instance.ServerHostName);
-			// Terminals are matched by Ip alone, so RS232 entries, whose Ip is usually empty, can
-			// match each other. The index returned is a position in the server host's connection
-			// list, not in the workstation's own list.
-			Workstation foundTerminal = terminals.FirstOrDefault(x => x.Ip == ip);
+			// A TCP terminal is matched by Ip, as the list holds one entry per address; an RS232
+			// entry, whose Ip is usually empty, only as itself. The index returned is a position in
+			// the server host's connection list, not in the workstation's own list.
+			Workstation foundTerminal = terminals.FirstOrDefault(x => x == terminal || (terminal.Connection == Workstation.ConnectionType.TCP_IP && x.Ip == terminal.Ip));
 			if(foundTerminal != null) 
 				return terminals.IndexOf(foundTerminal);
 
@@ -101,9 +102,9 @@ namespace TalbeDor._SheardObjects.Settings
 		#region Properties
 
 		/// <summary>
-		/// The file is read once and then cached. If it is missing, unreadable, lacks the closing
-		/// AppSettings tag or fails to parse, a default AppSettings replaces it. The next Save then
-		/// writes those defaults over the file.
+		/// The file is read once and then cached. If it is missing or lacks the closing AppSettings
+		/// tag, a default AppSettings replaces it, and the next Save writes those defaults over the
+		/// file. If it is unreadable or fails to parse, the error is logged and thrown.
 		/// </summary>
 		public static Settings Instance {
 			get {
@@ -125,9 +126,15 @@ namespace TalbeDor._SheardObjects.Settings
 						instance = new Settings(settings);
 					}
 				}
-				catch
+				catch(FileNotFoundException)
 				{
 					//Ignored: configuration is reset below
+				}
+				catch(Exception e)
+				{
+					// A file that cannot be read or parsed is kept: no defaults for Save to write over it
+					LogManager.Log("Reading TalbeDor.xml failed", e);
+					throw;
 				}
 				if(instance == null)
 					instance = new Settings(new AppSettings());
@@ -168,8 +175,8 @@ namespace TalbeDor._SheardObjects.Settings
 
 		/// <summary>
 		/// Each entry is split on ':'. For example, "3:7" becomes key 3 and value 7. A duplicate
-		/// key, a non-numeric part or a missing field throws here. Inside Instance that exception
-		/// is swallowed, and all settings fall back to defaults.
+		/// key, a non-numeric part or a missing field throws here. Instance logs and rethrows that
+		/// exception.
 		/// </summary>
 		public Settings(AppSettings appSettings)
 		{

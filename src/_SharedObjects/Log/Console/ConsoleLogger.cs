@@ -11,9 +11,12 @@ namespace TalbeDor._SharedObjects.Log.Console
         {
             this.showData = showData;
             // Resizing the console window throws if no console is attached or the size is too
-            // large for the screen.
-            System.Console.WindowWidth = 150;
-            System.Console.WindowHeight = 40;
+            // large for the screen; without a console or with redirected output it is skipped.
+            if (!System.Console.IsOutputRedirected)
+            {
+                System.Console.WindowWidth = 150;
+                System.Console.WindowHeight = 40;
+            }
         }
 
         private bool showData;

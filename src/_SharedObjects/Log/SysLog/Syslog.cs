@@ -25,7 +25,7 @@ namespace TalbeDor._SharedObjects.Log.SysLog {
             string hostname = Dns.GetHostName().ToUpper();
             string msg = string.Format("{0}{1}: {2}", priorityFormatted, hostname, message);
 
-            return Encoding.ASCII.GetBytes(msg);
+            return Encoding.UTF8.GetBytes(msg);
         }
         
         public void SendMessage(Level level, Facility facility, String message) {
