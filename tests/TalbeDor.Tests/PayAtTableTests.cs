@@ -132,6 +132,8 @@ namespace TalbeDor.Tests
             // Table 5 has one open check (1000 is closed); table 7 two: a list.
             Assert.Equal("101;1;0;101001;10;P;38500;7700;DKK;", Send("001;1;0;;5;"));
             Assert.Equal("102;1;10;2;101002;Bord 7 240.00;101003;Bord 7 129.50;", Send("001;1;0;;7;"));
+            // Read back, the list's ids hold the RVC as the other messages' ids do.
+            Assert.Equal(new[] { "10:1002", "10:1003" }, new TalbeDor.Business.SpinConnect.SpinConnect_GetCheckListResponse(Send("001;1;0;;7;")).Checks.Select(x => x.CheckId.RvcNumber + ":" + x.CheckId.CheckNumber));
             // By clerk 103 (object number): the checks of RVC 20, a refund among them.
             Assert.Equal("102;2;10;3;202001;Bord 21 156.00;202002;Bord 22 95.00;202003;Bord 23 -45.00;", Send("001;2;103;;0;"));
             Assert.Equal("101;2;103;202003;10;R;4500;900;DKK;", Send("001;2;103;202003;0;"));

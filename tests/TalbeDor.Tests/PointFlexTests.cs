@@ -258,6 +258,16 @@ namespace TalbeDor.Tests
         }
 
         [Fact]
+        public void ADriverInstanceDisposedTwiceLeavesTheCopyLoadedForTheTerminalHoldingIt()
+        {
+            Terminal("COM9", new Recorder());
+            var spare = new TalbeDor.DataAccess.PointFlx.FlxDriverInstance(Path.Combine(Run.Bin, "flxdrv_com9", "flxdrv.dll"));
+            spare.Dispose();
+            spare.Dispose();
+            Assert.Contains("flxdrv_com9/flxdrv.dll", File.ReadAllText("/proc/self/maps"));
+        }
+
+        [Fact]
         public void PaymentServiceServesTwoPortsEachWithItsOwnDriverCopy()
         {
             // `./talbedor.sh COM1:9600 COM2:9600` with Merchant 1 (POINT) in TalbeDor.xml, from a copy of the output folder

@@ -78,6 +78,16 @@ namespace TalbeDor.Tests
         }
 
         [Fact]
+        public void PaymentServiceDoesNotReportARefusedPostingAsPosted()
+        {
+            var from = service.Output.Length;
+            // Check 1000 is closed: the web service refuses the tender.
+            new PaymentServiceClient(0, "127.0.0.1").PostTransactions(3, 102, 10, 1000, 1, 1, 220, 11, 0, 0, 2, 0, 1);
+            Assert.True(Run.WaitFor(() => service.Output.Substring(from).Contains("No open check 1000")), service.Output);
+            Assert.False(Run.WaitFor(() => service.Output.Substring(from).Contains("TRANSAKTIONER POSTERET OK"), 3), service.Output);
+        }
+
+        [Fact]
         public void PaymentServiceLeavesTheReceiptOfAnOnDemandRvcUnprinted()
         {
             var output = Post(103, 20, 2002, 8, 95, 10, 0, 0);

@@ -155,9 +155,9 @@ namespace TalbeDor.Business.ApiClient
                     .Select(x => MakeOpenCheck(x))
                     .ToArray();
             }
-            catch (Exception)
+            catch (Exception e)
             {
-
+                LogManager.Log(e);
             }
             return result;
         }

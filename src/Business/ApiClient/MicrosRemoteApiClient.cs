@@ -41,6 +41,7 @@ namespace TalbeDor.Business.ApiClient
                 // The out array starts empty so that it is never null if the service leaves it
                 // unchanged.
                 client.GetOpenChecks(employee, ref tmpChecks);
+                client.Close();
 
                 checks = tmpChecks.Select(x => MakeOpenCheck(x)).ToArray();
             }
@@ -75,6 +76,7 @@ namespace TalbeDor.Business.ApiClient
 
                 ResPosAPI_CheckSummary[] tmpChecks = new ResPosAPI_CheckSummary[] { };
                 client.GetOpenChecks(0, ref tmpChecks);
+                client.Close();
 
                 checks = tmpChecks.Select(x => MakeOpenCheck(x)).ToArray();
             }
@@ -109,7 +111,8 @@ namespace TalbeDor.Business.ApiClient
 
         /// <summary>
         /// The service charge is sent only when svcAmount is above zero. Otherwise an empty charge
-        /// object goes along. totalDue is changed only when the call succeeds.
+        /// object goes along. totalDue is changed only when the call succeeds; a failure is thrown
+        /// to the caller, as the COM client does.
         /// </summary>
         public string[] PostTransaction(int emp_num, int rvc, int chk_num, int chk_seq, int order_type, double tenderAmount,
                                         int tenderObjNum, int tenderAuth, double svcAmount, int svcObjNum, ref double totalDue)
@@ -145,7 +148,7 @@ namespace TalbeDor.Business.ApiClient
 
                 if (svcAmount > 0)
                 {
-                    svcCharge.SvcChgAmountOrPercent = svcAmount.ToString();
+                    svcCharge.SvcChgAmountOrPercent = svcAmount.ToString("0.00");
                     svcCharge.SvcChgObjectNum = svcObjNum;
                 }
 
@@ -153,10 +156,12 @@ namespace TalbeDor.Business.ApiClient
                 {
                     TmedPartialPayment = tenderAmount.ToString("0.00"),
                     TmedObjectNum = tenderObjNum,
+                    TmedReference = "Auth: " + tenderAuth,
                     TmedEPayment = new ResPosAPI_EPayment()
                 };
                 ArrayOfString arrPostLine = new ArrayOfString();
                 client.AddToExistingCheckEx(ref chk, ref menuItems, ref comboItems, ref svcCharge, ref discount, ref tmed, ref totalResp, ref arrPostLine, ref arrOutMessages);
+                client.Close();
                 // The remaining balance after this posting. Zero or less means the check is paid
                 // in full.
                 totalDue = Double.Parse(totalResp.TotalsTotalDue);
@@ -175,6 +180,7 @@ namespace TalbeDor.Business.ApiClient
             catch (Exception e)
             {
                 Console.WriteLine(e.Message);
+                throw;
             }
 
             return result;

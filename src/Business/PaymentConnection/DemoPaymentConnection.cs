@@ -262,7 +262,7 @@ namespace TalbeDor.Business.PaymentConnection
 
 		private void CallOnNext(Guid id, string value)
 		{
-			foreach (IObserverGuid o in observers)
+			foreach (IObserverGuid o in observers.ToArray())
 			{
 				o.OnNext(id, value);
 			}
@@ -270,7 +270,7 @@ namespace TalbeDor.Business.PaymentConnection
 
         private void CallOnMenu(Guid id, string[] content, string[] options)
         {
-            foreach (IObserverGuid o in observers)
+            foreach (IObserverGuid o in observers.ToArray())
             {
                 o.OnMenu(id, content, options);
             }
@@ -278,7 +278,7 @@ namespace TalbeDor.Business.PaymentConnection
 
 		private void CallOnPrint(Guid id, string[] lines)
 		{
-			foreach (IObserverGuid o in observers)
+			foreach (IObserverGuid o in observers.ToArray())
 			{
 				o.OnPrint(id, lines);
 			}
@@ -286,7 +286,7 @@ namespace TalbeDor.Business.PaymentConnection
 
 		private void CallOnCompleted(Guid id, PaymentResponse response)
 		{
-			foreach (IObserverGuid o in observers)
+			foreach (IObserverGuid o in observers.ToArray())
 			{
 				o.OnCompleted(id, response);
 			}

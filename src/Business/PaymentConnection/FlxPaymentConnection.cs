@@ -522,11 +522,12 @@ namespace TalbeDor.Business.PaymentConnection
             LogManager.Log("PutToken");
             try
             {
-                FileStream stream = new FileStream("Token.tok", FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-                BinaryReader reader = new BinaryReader(stream);
-                TokenLength = (int)stream.Length;
-                reader.Read(TokenData, 0, TokenLength);
-                stream.Close();
+                using (FileStream stream = new FileStream("Token.tok", FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+                {
+                    BinaryReader reader = new BinaryReader(stream);
+                    TokenLength = (int)stream.Length;
+                    reader.Read(TokenData, 0, TokenLength);
+                }
             }
             catch (Exception e)
             {
@@ -787,7 +788,7 @@ namespace TalbeDor.Business.PaymentConnection
                     if (administrationType == AdministrationType.DriverVersion)
                     {
                         int ver = flxDriverInstance.flxGetDllVersion();
-                        string version = string.Format("{0:x01}.{1:x01}.{2:x01}.{3:x01}", (ver >> 24) & 0xF, (ver >> 16) & 0xF, (ver >> 8) & 0xF,(ver >> 0) & 0xF);
+                        string version = string.Format("{0:x01}.{1:x01}.{2:x01}.{3:x01}", (ver >> 24) & 0xFF, (ver >> 16) & 0xFF, (ver >> 8) & 0xFF,(ver >> 0) & 0xFF);
                         CallOnPrint(currentClient, new string[] { "Point Flex Driver", "Version " + version });
                         response = new PaymentResponse();
                         response.Status = Status.Completed;

@@ -36,7 +36,7 @@ namespace TalbeDor.Business.SpinConnect
             {
                 Checks.Add(new SpinConnect_CheckListItem
                     {
-                        CheckId = new SpinConnect_CheckId{CheckNumber = int.Parse(parts[4 + 2*i])},
+                        CheckId = new SpinConnect_CheckId(parts[4 + 2*i]),
                         Description = parts[5 + 2*i]
                     });
             }

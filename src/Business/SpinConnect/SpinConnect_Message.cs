@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Serialization;
@@ -29,7 +30,7 @@ namespace TalbeDor.Business.SpinConnect
                 else if (obj.GetType() == typeof(SpinConnect_CompatibleState))
                     str.Add((((int)obj)).ToString());
                 else if (obj.GetType() == typeof(double))
-                    str.Add((Math.Abs((double)obj * 100)).ToString());
+                    str.Add(Math.Round(Math.Abs((double)obj * 100)).ToString(CultureInfo.InvariantCulture));
                 else
                     str.Add(obj.ToString());
             }

@@ -241,11 +241,13 @@ namespace TalbeDor.DataAccess.PointFlx
 
         /// <summary>
         /// Frees the module. Any callback still registered with the driver points into managed
-        /// code, so the driver must not run after this. There is no guard against calling it twice.
+        /// code, so the driver must not run after this. A second call frees nothing.
         /// </summary>
         public void Dispose()
         {
-            FreeLibrary(pDll);
+            if (pDll != IntPtr.Zero)
+                FreeLibrary(pDll);
+            pDll = IntPtr.Zero;
         }
 
 
