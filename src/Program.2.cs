@@ -268,12 +268,16 @@ namespace TalbeDor
             try
             {
                 string argument = request.ToByteString();
-                var process = RunTalbeDor(argument);
                 // Reads only the first line, and only after the child writes it or closes its
-                // output; the process is never waited on or disposed.
-                string output = process.StandardOutput.ReadLine();
-                var response = PaymentResponse.Parse(output);
-                return response;
+                // output. The child is not waited on (it may run on, as in asynchronous mode);
+                // only this side's process object and output pipe are released.
+                using (var process = RunTalbeDor(argument))
+                using (var reader = process.StandardOutput)
+                {
+                    string output = reader.ReadLine();
+                    var response = PaymentResponse.Parse(output);
+                    return response;
+                }
             }
             catch (Exception ex)
             {

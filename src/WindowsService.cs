@@ -54,8 +54,8 @@ namespace TalbeDor
             DateTime firstAttempt = DateTime.Now;
             // Retries every 10 seconds until all three services start, giving up after about 120
             // seconds from the first attempt. For example, a failure at 115 s still sleeps and
-            // tries once more, while a failure at 125 s ends the loop and leaves the service
-            // running with nothing started.
+            // tries once more, while a failure at 125 s ends the loop and stops the service with
+            // an error code.
             while (serviceStarted == false && lastAttempt == false)
             {
                 try
@@ -92,6 +92,10 @@ namespace TalbeDor
                     else
                     {
                         lastAttempt = true;
+                        // The service stops with an error code, so the failure shows in the
+                        // Service Control Manager.
+                        ExitCode = 1064; // ERROR_EXCEPTION_IN_SERVICE
+                        Stop();
                     }
                 }
             }
@@ -212,6 +216,7 @@ namespace TalbeDor
         protected override void OnStart(string[] args)
         {
             LogManager.Log("OnStart called");
+            this.args = args;
             try
             {
                 // Startup runs on its own thread so OnStart returns at once and the retry loop,

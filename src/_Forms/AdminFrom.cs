@@ -30,6 +30,10 @@ namespace TalbeDor._Forms {
         }
 
         public void OnCompleted(PaymentResponse response) {
+            if (InvokeRequired) {
+                BeginInvoke((Action)(() => { OnCompleted(response); }));
+                return;
+            }
             button1.Enabled = true;
             if (response.Status == Status.Completed) {
                 SafeClose();

@@ -27,6 +27,7 @@ namespace TalbeDor._ServiceClient {
         private Guid id;
         private List<IObserver> observers;
         private Presentation.PaymentServ.IPaymentServiceChannel proxy;
+        private DuplexChannelFactory<IPaymentServiceChannel> factory;
         private _SharedObjects.Payment.PaymentResponse response;
         private int terminalNumber;
 
@@ -64,9 +65,12 @@ namespace TalbeDor._ServiceClient {
         }
         
         public void OnCompleted(Guid id, _SharedObjects.Payment.PaymentResponse response) {
+            // Stored whether or not an observer is subscribed: WaitForResponse waits for it.
+            if (this.id == id || id == Guid.Empty) {
+                this.response = response;
+            }
             foreach (var observer in observers) {
                 if (this.id == id || id == Guid.Empty) {
-                    this.response = response;
                     observer.OnCompleted(response);
                 }
             }
@@ -94,6 +98,9 @@ namespace TalbeDor._ServiceClient {
         private void Connect() {
             //Reconnect if neccesarry
             if (proxy != null && proxy.State != CommunicationState.Opened) {
+                // The faulted or closed channel and its factory are released before new ones are made.
+                proxy.Abort();
+                factory.Abort();
                 proxy = null;
             }            
 
@@ -102,13 +109,13 @@ namespace TalbeDor._ServiceClient {
                 if ((ip.Equals("127.0.0.1") || ip.Equals("localhost")) && Type.GetType("Mono.Runtime") == null) {
                     //Localserver
                     // The binding goes to the constructor: Mono's factory has no Endpoint before that.
-                    DuplexChannelFactory<IPaymentServiceChannel> pipeFactory = new DuplexChannelFactory<IPaymentServiceChannel>(this, new NetNamedPipeBinding(NetNamedPipeSecurityMode.None));
-                    proxy = pipeFactory.CreateChannel(new EndpointAddress("net.pipe://127.0.0.1/PaymentService"));
+                    factory = new DuplexChannelFactory<IPaymentServiceChannel>(this, new NetNamedPipeBinding(NetNamedPipeSecurityMode.None));
+                    proxy = factory.CreateChannel(new EndpointAddress("net.pipe://127.0.0.1/PaymentService"));
                 }
                 else {
                     //Remoteserver
-                    DuplexChannelFactory<IPaymentServiceChannel> pipeFactory = new DuplexChannelFactory<IPaymentServiceChannel>(this, new NetTcpBinding(SecurityMode.None));
-                    proxy = pipeFactory.CreateChannel(new EndpointAddress("net.tcp://" + ip + "/PaymentService"));
+                    factory = new DuplexChannelFactory<IPaymentServiceChannel>(this, new NetTcpBinding(SecurityMode.None));
+                    proxy = factory.CreateChannel(new EndpointAddress("net.tcp://" + ip + "/PaymentService"));
                 }
                 proxy.Subscribe();
             }

@@ -109,6 +109,9 @@ namespace TalbeDor._ServiceClient
         public void Transaction(bool asynchronous, TransactionType type, MerchantInitiative initiative, int printer, int emp_num, int rvc, int chk_num, int chk_seq, int order_type, double ttl_due, double amount, int offlineAuth)
         {
             LogManager.Log("Transaction: {0}, {1}", type, initiative);
+            // The settled result (card, cash or cancel) once there is one; in synchronous mode the
+            // caller gets it even when saving the token or posting fails afterwards.
+            PaymentResponse settled = null;
             try
             {
                 this.printer = printer;
@@ -180,8 +183,10 @@ namespace TalbeDor._ServiceClient
                             LogManager.Log("Showing error form");
                             LogManager.Log("Error form content:", errorContent);
                             LogManager.Log("Error form options:", errorOptions);
-                            var menu = new MenuForm(del, errorContent, errorOptions);
-                            menu.ShowDialog();
+                            using (var menu = new MenuForm(del, errorContent, errorOptions))
+                            {
+                                menu.ShowDialog();
+                            }
                             if (result == 0)
                             {
                                 LogManager.Log("Choice from error form: retry");
@@ -229,6 +234,7 @@ namespace TalbeDor._ServiceClient
 
                         if (response.Status == Status.Completed)
                         {
+                            settled = response;
                             // A token is saved only when the terminal returned one, and before the
                             // result is posted or printed.
                             if (!string.IsNullOrEmpty(response.TokenId))
@@ -258,23 +264,32 @@ namespace TalbeDor._ServiceClient
                     }
                     catch (EndpointNotFoundException e1)
                     {
-                        // No endpoint ends the loop and gives the caller an empty completed
-                        // response, so it is not left waiting.
+                        // No endpoint ends the loop. In synchronous mode the caller gets the
+                        // settled result, so it is not left waiting; in asynchronous mode it
+                        // has its response already.
                         MessageBox.Show("No connection to payment service");
                         LogManager.Log(e1);
                         completed = true;
-                        LogManager.Log("Saving empty response to caller");
-                        var response = new PaymentResponse { Status = Status.Completed };
-                        Console.WriteLine(response.ToXml().Replace(Environment.NewLine, ""));
+                        if (!asynchronous)
+                        {
+                            LogManager.Log("Saving response to caller");
+                            var response = settled ?? new PaymentResponse { Status = Status.Completed };
+                            Console.WriteLine(response.ToXml().Replace(Environment.NewLine, ""));
+                        }
                     }
                 }
             }
             catch (Exception e)
             {
-                // Errors outside the loop write no response to the caller. They are only logged
-                // and shown.
+                // Other errors are logged and shown. They write no response to the caller, except
+                // the settled result in synchronous mode.
                 LogManager.Log(e);
                 MessageBox.Show(e.Message);
+                if (!asynchronous && settled != null)
+                {
+                    LogManager.Log("Saving response to caller");
+                    Console.WriteLine(settled.ToXml().Replace(Environment.NewLine, ""));
+                }
             }
         }
 

@@ -307,6 +307,29 @@ namespace TalbeDor.Tests
         }
 
         [Fact]
+        public void ACardPaymentWhoseTokenCannotBeSavedIsStillAnswered()
+        {
+            var service = Service();
+            try
+            {
+                var lines = Main(Transaction(20, MerchantInitiative.ForcedSignature).ToByteString(), () =>
+                {
+                    var progress = Wait<ProgressForm>();
+                    Wait<MenuForm>(f => Lines(f).Contains("KONTROLLER SIGNATUR"));
+                    // The service goes away; its channel is closed, as .NET faults it (Mono's does not notice).
+                    Run.Stop(service);
+                    var client = (PaymentServiceClient)typeof(ProgressForm).GetField("client", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(progress);
+                    client.Dispose();
+                    // The terminal approves with a token (Point Flex's GetToken), which cannot be saved now.
+                    client.OnCompleted(Guid.Empty, new PaymentResponse { Status = Status.Completed, TenderAmount = 20, TokenId = "T1", TokenData = new byte[] { 1 } });
+                    Press(Wait<Form>(f => !(f is MenuForm || f is ProgressForm)), "OK");
+                });
+                Assert.Equal(20.0, PaymentResponse.Parse(lines.Single()).TenderAmount);
+            }
+            finally { Run.Stop(service); }
+        }
+
+        [Fact]
         public void ReceiptGetsTheRvcAndCheckLineAfterItsFirstStatusLine()
         {
             var client = new TransactionClient(0);
@@ -344,8 +367,13 @@ namespace TalbeDor.Tests
                 Assert.Equal(new[] { "ENDOFDAY, 0", "NOT SUPPORTED IN DEMO" }, On(admin, () => Lines(admin)).OrderBy(x => x));
                 Thread.Sleep(500);
                 Assert.True(On(admin, () => admin.Visible));
-                // A completed answer (a terminal with administration) closes it.
-                admin.OnCompleted(new PaymentResponse { Status = Status.Completed });
+                // A completed answer (a terminal with administration) arrives on a service thread while AFBRYD is
+                // still off: the window takes it on its own thread (WinForms' cross-thread check is on) and closes.
+                var abort = All(admin).OfType<Button>().Single();
+                On(admin, () => abort.Enabled = false);
+                Control.CheckForIllegalCrossThreadCalls = true;
+                try { admin.OnCompleted(new PaymentResponse { Status = Status.Completed }); }
+                finally { Control.CheckForIllegalCrossThreadCalls = false; }
             });
             var r = PaymentResponse.Parse(lines.Single());
             Assert.Equal(new object[] { Status.Error, "NOT SUPPORTED IN DEMO" }, new object[] { r.Status, r.StatusMessage });

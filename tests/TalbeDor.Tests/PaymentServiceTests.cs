@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.ServiceModel;
+using System.Threading.Tasks;
 using TalbeDor._ServiceClient;
 using TalbeDor._SharedObjects.Payment;
 using TalbeDor._SheardObjects.Observer;
@@ -176,6 +177,18 @@ namespace TalbeDor.Tests
                     var r = recorder.Completed();
                     Assert.Equal(new object[] { Status.Error, "TERMINAL FINDES IKKE" }, new object[] { r.Status, r.StatusMessage });
                 }
+            }
+        }
+
+        [Fact]
+        public void WaitForResponseReturnsTheAnswerWithoutAnObserver()
+        {
+            using (var client = new PaymentServiceClient(0, "127.0.0.1"))
+            {
+                client.Transaction(-5, 0, TransactionType.AsyncTender, MerchantInitiative.AsyncTender1);
+                var wait = Task.Run(() => client.WaitForResponse());
+                Assert.True(wait.Wait(20000), "WaitForResponse did not return");
+                Assert.Equal(5.0, wait.Result.TenderAmount);
             }
         }
 
