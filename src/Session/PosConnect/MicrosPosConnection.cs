@@ -142,18 +142,14 @@ namespace TalbeDor.Session.PosConnect
                 if (type == PaymentType.Card)
                 {
                     // The tip is posted as its own transaction before the card tender, and it
-                    // updates totalDue first. When it posts nothing, the card tender (which holds
-                    // the tip) is not posted either, and the empty array is returned.
+                    // updates totalDue first. A tip post that fails throws, so the card tender
+                    // (which holds the tip) is not posted either.
                     if (extra > 0)
                     {
                         // post gratuity
-                        err = apiClient.PostTransaction(employeeNumber, rvcId, checkNumber
+                        apiClient.PostTransaction(employeeNumber, rvcId, checkNumber
                             , check.CheckSeq, check.OrderType, 0 , ServiceTotal, 0, extra
                             , TipsObjectNum, ref totalDue);
-                        if (err.Length == 0)
-                        {
-                            return err;
-                        }
                     }
                     // An issuer id with no mapping falls back to the default card tender.
                     int tenderMediaToUse = CardIssuerId.ContainsKey(crcId) ? CardIssuerId[crcId] : DefaultCardTender;

@@ -177,7 +177,17 @@ namespace TalbeDor.Session.SpinConnect
                 var type = request.Type == SpinConnect_TransactionType.CashPurchase || request.Type == SpinConnect_TransactionType.CashRefund ? PaymentType.Cash : PaymentType.Card;
                 var negative = request.Type == SpinConnect_TransactionType.CardRefund || request.Type == SpinConnect_TransactionType.CashRefund || request.Type == SpinConnect_TransactionType.CardCancellation;
                 double totalDue = 0;
-                var lines = posConnection.PostTransaction(ref totalDue, number, negative ? -request.Amount : request.Amount, request.MaskedPan, rvc, employee, request.CRCId, type, request.Fee, request.Extra, request.TerminalId);
+                string[] lines;
+                try
+                {
+                    lines = posConnection.PostTransaction(ref totalDue, number, negative ? -request.Amount : request.Amount, request.MaskedPan, rvc, employee, request.CRCId, type, request.Fee, request.Extra, request.TerminalId);
+                }
+                catch
+                {
+                    // A posting that fails still releases the check, so it can be paid again.
+                    posConnection.SetCheckOpenOnWS(number, rvc, false, request.TerminalId);
+                    throw;
+                }
                 LogManager.Log("Posted {0} {1} on check {2}, total due {3}", type, request.Amount, request.CheckId, totalDue);
                 response.CheckReceipt = string.Join("\n", lines);
                 response.Result = SpinConnect_Result.Approved;
