@@ -122,7 +122,8 @@ namespace TalbeDor.Tests
             using (client)
             using (other)
             {
-                client.Transaction(20, 0, TransactionType.Purchase, MerchantInitiative.Online);
+                // A forced signature waits at its menu, so the abort always comes before the answer.
+                client.Transaction(20, 0, TransactionType.Purchase, MerchantInitiative.ForcedSignature);
                 Assert.True(recorder.Saw("INDSÆT KORT"));
                 other.Transaction(30, 0, TransactionType.Purchase, MerchantInitiative.Online);
                 Assert.Equal("TERMINAL ER OPTAGET", second.Completed().StatusMessage);
