@@ -78,8 +78,8 @@ namespace TalbeDor.Session.PosConnect
                 {
                     // Posts a zero-amount Other transaction using the service-total object, and
                     // the total due it returns replaces the check's stored value; a post that
-                    // fails leaves the stored value. Because the nested lookup passes false, this
-                    // cannot recurse.
+                    // finds no open check leaves the stored value, and one the POS refuses throws.
+                    // Because the nested lookup passes false, this cannot recurse.
                     if (checkForAutoDiscount)
                     {
                         double totalDue = check.TotalDue;
