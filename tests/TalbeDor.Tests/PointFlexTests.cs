@@ -13,7 +13,7 @@ using Xunit;
 namespace TalbeDor.Tests
 {
     /// <summary>
-    /// The Point Flex terminal jobs (issue 5): Merchant POINT, each terminal a PaymentConnection as AppStarter builds
+    /// The Point Flex terminal jobs: Merchant POINT, each terminal a PaymentConnection as AppStarter builds
     /// it, driving the flxdrv.dll stand-in (stubs/flxdrv) through the kernel32 loader stand-in.
     /// The stand-in approves every amount but 13.00; a purchase adds a gratuity up to whole 10 kr and a 1.5 % fee.
     /// A port's driver copy has the same path in every test, so dlopen hands back the copy already loaded: the
