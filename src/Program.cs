@@ -140,8 +140,7 @@ namespace TalbeDor
 
                                 // Administration and transaction requests run once and return; no
                                 // message loop is started, so the process exits afterwards.
-                                var transactionClient1 = new TransactionClient(request.TerminalNumber);
-                                transactionClient1.Administration(request.Printer, request.AdministrationType);
+                                new TransactionClient(request.TerminalNumber).Administration(request.Printer, request.AdministrationType);
                                 break;
                             case Operation.Transaction:
                                 //Attach logger to the service
@@ -152,8 +151,7 @@ namespace TalbeDor
                                     LogManager.AddLogger(new SyslogLogger(serverName: _SheardObjects.Settings.Settings.Instance.SysLog, centralizedLog: true));
                                 }
 
-                                var transactionClient2 = new TransactionClient(request.TerminalNumber);
-                                transactionClient2.Transaction(
+                                new TransactionClient(request.TerminalNumber).Transaction(
                                     asynchronous: request.Asynchronous,
                                     type: request.TransactionType,
                                     initiative: request.Initiative,
