@@ -67,15 +67,15 @@ namespace TalbeDor._ServiceClient
         
           LogManager.Log("OnPrint");
 
-          var L = lines.ToList();
-          var i = L.FindIndex(x => x.Contains("STATUS"));
+          var list = lines.ToList();
+          var i = list.FindIndex(x => x.Contains("STATUS"));
           if (i > -1)
           {
               // PadLeft only pads. Numbers longer than the width are kept whole, not cut.
-              var s1 = "RVC: " + this.rvc.ToString().PadLeft(7, '0');
-              var s2 = "CHK: " + this.chk_num.ToString().PadLeft(4, '0');
-              L.Insert(i + 1, "    " + s1 + "   " + s2);
-              lines = L.ToArray();
+              var rvcText = "RVC: " + this.rvc.ToString().PadLeft(7, '0');
+              var chkText = "CHK: " + this.chk_num.ToString().PadLeft(4, '0');
+              list.Insert(i + 1, "    " + rvcText + "   " + chkText);
+              lines = list.ToArray();
           }
           
 
@@ -262,13 +262,13 @@ namespace TalbeDor._ServiceClient
                         
                       
                     }
-                    catch (EndpointNotFoundException e1)
+                    catch (EndpointNotFoundException ex)
                     {
                         // No endpoint ends the loop. In synchronous mode the caller gets the
                         // settled result, so it is not left waiting; in asynchronous mode it
                         // has its response already.
                         MessageBox.Show("No connection to payment service");
-                        LogManager.Log(e1);
+                        LogManager.Log(ex);
                         completed = true;
                         if (!asynchronous)
                         {
