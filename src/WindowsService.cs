@@ -106,8 +106,7 @@ namespace TalbeDor
         /// </summary>
         public static bool IsServiceInstalled()
         {
-            bool installedService = ServiceController.GetServices().Any(x => x.ServiceName.Equals(CustomServiceName));
-            return installedService;
+            return ServiceController.GetServices().Any(x => x.ServiceName.Equals(CustomServiceName));
         }
         /// <summary>
         /// Installs the payment Windows service
@@ -240,7 +239,7 @@ namespace TalbeDor
             {
                 // Inside the try: Mono has no Service Control Manager, GetServices throws there.
                 ServiceController service = ServiceController.GetServices().SingleOrDefault(x => x.ServiceName.Equals(CustomServiceName));
-                if (service is object)
+                if (service != null)
                 {
                     LogManager.Log("Aborting service thread");
                     service.Close();
