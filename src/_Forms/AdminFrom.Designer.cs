@@ -24,7 +24,7 @@ namespace TalbeDor._Forms {
         private void InitializeComponent() {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(AdminFrom));
             this.output = new System.Windows.Forms.ListBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.abortButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // output
@@ -37,17 +37,17 @@ namespace TalbeDor._Forms {
             this.output.Size = new System.Drawing.Size(308, 164);
             this.output.TabIndex = 10;
             // 
-            // button1
+            // abortButton
             // 
-            this.button1.BackColor = System.Drawing.SystemColors.Control;
-            this.button1.Enabled = false;
-            this.button1.Location = new System.Drawing.Point(12, 182);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(308, 50);
-            this.button1.TabIndex = 11;
-            this.button1.Text = "AFBRYD";
-            this.button1.UseVisualStyleBackColor = false;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.abortButton.BackColor = System.Drawing.SystemColors.Control;
+            this.abortButton.Enabled = false;
+            this.abortButton.Location = new System.Drawing.Point(12, 182);
+            this.abortButton.Name = "abortButton";
+            this.abortButton.Size = new System.Drawing.Size(308, 50);
+            this.abortButton.TabIndex = 11;
+            this.abortButton.Text = "AFBRYD";
+            this.abortButton.UseVisualStyleBackColor = false;
+            this.abortButton.Click += new System.EventHandler(this.abortButton_Click);
             // 
             // AdminFrom
             // 
@@ -56,7 +56,7 @@ namespace TalbeDor._Forms {
             this.BackColor = System.Drawing.Color.CornflowerBlue;
             this.ClientSize = new System.Drawing.Size(332, 241);
             this.ControlBox = false;
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.abortButton);
             this.Controls.Add(this.output);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
@@ -75,6 +75,6 @@ namespace TalbeDor._Forms {
         #endregion
 
         private System.Windows.Forms.ListBox output;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button abortButton;
     }
 }

@@ -34,7 +34,7 @@ namespace TalbeDor._Forms {
                 BeginInvoke((Action)(() => { OnCompleted(response); }));
                 return;
             }
-            button1.Enabled = true;
+            abortButton.Enabled = true;
             if (response.Status == Status.Completed) {
                 SafeClose();
             } else {
@@ -63,7 +63,7 @@ namespace TalbeDor._Forms {
             Close();
         }
 
-        private void button1_Click(object sender, EventArgs e) {
+        private void abortButton_Click(object sender, EventArgs e) {
             SafeClose();
         }
     }

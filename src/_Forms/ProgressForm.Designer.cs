@@ -22,7 +22,7 @@ namespace TalbeDor._Forms {
         /// </summary>
         private void InitializeComponent() {
             this.output = new System.Windows.Forms.ListBox();
-            this.button1 = new System.Windows.Forms.Button();
+            this.abortButton = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // output
@@ -35,16 +35,16 @@ namespace TalbeDor._Forms {
             this.output.Size = new System.Drawing.Size(308, 164);
             this.output.TabIndex = 10;
             // 
-            // button1
+            // abortButton
             // 
-            this.button1.BackColor = System.Drawing.SystemColors.Control;
-            this.button1.Location = new System.Drawing.Point(12, 182);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(308, 50);
-            this.button1.TabIndex = 11;
-            this.button1.Text = "AFBRYD";
-            this.button1.UseVisualStyleBackColor = false;
-            this.button1.Click += new System.EventHandler(this.button1_Click);
+            this.abortButton.BackColor = System.Drawing.SystemColors.Control;
+            this.abortButton.Location = new System.Drawing.Point(12, 182);
+            this.abortButton.Name = "abortButton";
+            this.abortButton.Size = new System.Drawing.Size(308, 50);
+            this.abortButton.TabIndex = 11;
+            this.abortButton.Text = "AFBRYD";
+            this.abortButton.UseVisualStyleBackColor = false;
+            this.abortButton.Click += new System.EventHandler(this.abortButton_Click);
             // 
             // ProgressForm
             // 
@@ -53,7 +53,7 @@ namespace TalbeDor._Forms {
             this.BackColor = System.Drawing.Color.CornflowerBlue;
             this.ClientSize = new System.Drawing.Size(332, 241);
             this.ControlBox = false;
-            this.Controls.Add(this.button1);
+            this.Controls.Add(this.abortButton);
             this.Controls.Add(this.output);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
@@ -72,6 +72,6 @@ namespace TalbeDor._Forms {
         #endregion
 
         private System.Windows.Forms.ListBox output;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button abortButton;
     }
 }

@@ -78,7 +78,7 @@ namespace TalbeDor._Forms {
             Close();
         }
 
-        private void button1_Click(object sender, EventArgs e) {
+        private void abortButton_Click(object sender, EventArgs e) {
             client.AbortOperation();
         }
 
