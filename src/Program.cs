@@ -242,7 +242,7 @@ namespace TalbeDor {
                     LogManager.Log(string.Format("RVC {0} added to terminal {1}", rvc, terminalId));
 
                     //Find if the terminal exists
-                    var terminal = terminals.FirstOrDefault((x) => x.TerinalId == terminalId);
+                    var terminal = terminals.FirstOrDefault((x) => x.TerminalId == terminalId);
                     if (terminal != null) {
                         terminal.AddRvc(rvc);
                     }

@@ -90,7 +90,7 @@ namespace TalbeDor.Session.SpinConnect
             response.CheckId = request.CheckId;
 
             int number = request.CheckId.CheckNumber, rvc = request.CheckId.RvcNumber;
-            if (!terminals.Any(x => x.TerinalId == request.TerminalId) || (rvc != 0 && !Terminal.CheckTerminal(terminals, request.TerminalId, rvc)))
+            if (!terminals.Any(x => x.TerminalId == request.TerminalId) || (rvc != 0 && !Terminal.CheckTerminal(terminals, request.TerminalId, rvc)))
             {
                 response.Result = SpinConnect_Result.UnknownTerminalId;
                 return response.ToString();
@@ -235,7 +235,7 @@ namespace TalbeDor.Session.SpinConnect
             if (request != null)
             {
                 response.TerminalId = request.TerminalId;
-                if (terminals.Any(x => x.TerinalId == request.TerminalId))
+                if (terminals.Any(x => x.TerminalId == request.TerminalId))
                     response.CompatibleState = SpinConnect_CompatibleState.ServerIsCompatible;
             }
             return response.ToString();

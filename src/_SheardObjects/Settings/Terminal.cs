@@ -18,7 +18,7 @@ namespace TalbeDor._SheardObjects.Settings
             AllowedRvcId = allowedRvcId.ToList();
         }
 
-        public int TerinalId
+        public int TerminalId
         {
             get { return terminalId; }
         }
