@@ -35,8 +35,8 @@ namespace TalbeDor._SharedObjects.Settings
 
             // Initialize the searcher with the query
             // and invoke the query via Get()
-            using (ManagementObjectSearcher MOS = new ManagementObjectSearcher(new ManagementScope(), new SelectQuery(query)))
-            using (ManagementObjectCollection results = MOS.Get())
+            using (ManagementObjectSearcher searcher = new ManagementObjectSearcher(new ManagementScope(), new SelectQuery(query)))
+            using (ManagementObjectCollection results = searcher.Get())
             {
                 // The Name is expected to end with "(COMn)". The text from the first "(" onward is
                 // kept and the brackets are stripped, so "USB Serial Port (COM4)" gives "COM4".
@@ -44,7 +44,7 @@ namespace TalbeDor._SharedObjects.Settings
                 {
                     using (queryObj)
                     {
-                        string name = queryObj["Name"] as string;;
+                        string name = queryObj["Name"] as string;
                         int start = name.IndexOf("(");
                         portLst.Add(name.Substring(start, name.Length - start)
                             .Replace("(", "")
