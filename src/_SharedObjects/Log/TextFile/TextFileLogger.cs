@@ -11,9 +11,9 @@ namespace TalbeDor._SharedObjects.Log.TextFile {
 
         #region Constructor
         public TextFileLogger(string logFilename) {
-            var workindDict = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+            var directory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
 
-            this.textFileName = workindDict + "\\" + logFilename;
+            this.textFileName = directory + "\\" + logFilename;
         }
         #endregion
 
