@@ -32,7 +32,7 @@ namespace TalbeDor._SharedObjects.Log.SysLog
                 else
                     addressResolved = true;
 
-                this.syslog = new Syslog(new SenderUdp(new System.Net.IPEndPoint(ip, 514)));
+                this.syslog = new Syslog(new SenderUdp(new IPEndPoint(ip, 514)));
                 // Client processes log under Local0 and all others under Local2, which
                 // keeps the two sources apart on the server.
                 this.facility = centralizedLog ? Facility.Local0 : Facility.Local2;
