@@ -45,13 +45,13 @@ namespace TalbeDor._SheardObjects.Settings
 		public static int GetPaymentServiceTerminalIndex(int workstationNumber, int terminalNumber) 
 		{
 			//Only list services and com port interfaces on same workstation are valid
-			List<Workstation> localTmPeripherals = 
+			List<Workstation> workstationTerminals = 
 				(from x in Instance.Workstations where x.Number == workstationNumber orderby x.Connection, x.ComPort, x.Ip select x).ToList();
 
 			//If too few items in list, exit
-			if(localTmPeripherals.Count < (terminalNumber + 1)) return 9999;
+			if(workstationTerminals.Count < (terminalNumber + 1)) return 9999;
 
-			Workstation terminal = localTmPeripherals[terminalNumber];
+			Workstation terminal = workstationTerminals[terminalNumber];
 
 			//Get all terminals on current host
 			List<Workstation> terminals = GetPaymentConnectionsForHostname(Instance.ServerHostName);
