@@ -20,8 +20,7 @@ namespace TalbeDor._SheardObjects.Settings
 		public static string AssemblyVersion()
 		{
 			Version v = Assembly.GetExecutingAssembly().GetName().Version;
-			string version =String.Format(" v{0}.{1}.{2}",v.Major,v.Minor,v.Build);
-			return version;
+			return String.Format(" v{0}.{1}.{2}",v.Major,v.Minor,v.Build);
 		}
 
 		/// <summary>
@@ -30,7 +29,7 @@ namespace TalbeDor._SheardObjects.Settings
 		/// </summary>
 		public static Boolean HideCursor()
 		{
-			//Hide curse on windows version lower than 6.x (Windows XP)
+			//Hide cursor on windows version lower than 6.x (Windows XP)
 			if(GetCurrentHostName().Contains("devstation"))
 				return false;
 
@@ -85,7 +84,7 @@ namespace TalbeDor._SheardObjects.Settings
 				connections.RemoveAll(x => x.ComPort == "AUTO");
 
 				//All tcp connections are also local
-				foreach(var item in Instance.Workstations.Where(x => x.Connection == Settings.Workstation.ConnectionType.TCP_IP)) 
+				foreach(var item in Instance.Workstations.Where(x => x.Connection == Workstation.ConnectionType.TCP_IP)) 
 				{
 					// This skips TCP entries whose Ip is already present, so each address shows up
 					// only once in the list.
