@@ -64,9 +64,7 @@ namespace TalbeDor._SharedObjects.Payment
         {
             var serializer = new XmlSerializer(typeof(PaymentRequest));
             TextReader reader = new StringReader(xml);
-            var result = (PaymentRequest)serializer.Deserialize(reader);
-
-            return result;
+            return (PaymentRequest)serializer.Deserialize(reader);
         }
 
         /// <summary>
@@ -137,9 +135,7 @@ namespace TalbeDor._SharedObjects.Payment
         {
             var serializer = new XmlSerializer(typeof(PaymentResponse));
             TextReader reader = new StringReader(xml);
-            var result = (PaymentResponse)serializer.Deserialize(reader);
-
-            return result;
+            return (PaymentResponse)serializer.Deserialize(reader);
         }
 
         /// <summary>
