@@ -133,9 +133,9 @@ namespace TalbeDor.Session.PosConnect
 
         public string[] PostTransaction(ref double totalDue, int checkNumber,double tenderAmount, string cardNumber, int rvcId, int employeeNumber, int crcId, PaymentType type, double fee, double extra,int terminalId)
         {
-            // Returns an empty error array when no matching open check exists, so no transaction
+            // Returns no print lines when no matching open check exists, so no transaction
             // is posted in that case.
-            string[] err = new string[0];
+            string[] printLines = new string[0];
             Check check = GetOpenCheckByCheckNumberAndRvc(checkNumber, rvcId,false, terminalId);
             if (check != null)
             {
@@ -155,23 +155,23 @@ namespace TalbeDor.Session.PosConnect
                     int tenderMediaToUse = CardIssuerId.ContainsKey(crcId) ? CardIssuerId[crcId] : DefaultCardTender;
 
                     // post the card tender
-                    err = apiClient.PostTransaction(employeeNumber, rvcId, checkNumber
+                    printLines = apiClient.PostTransaction(employeeNumber, rvcId, checkNumber
                         , check.CheckSeq, check.OrderType, tenderAmount + fee + extra, tenderMediaToUse, 0, fee, FeeObjectNum, ref totalDue);
                 }
                 else if (type == PaymentType.Cash)
                 {
-                    err = apiClient.PostTransaction(employeeNumber, rvcId, checkNumber
+                    printLines = apiClient.PostTransaction(employeeNumber, rvcId, checkNumber
                         , check.CheckSeq, check.OrderType, tenderAmount, CashTender, 0, fee, FeeObjectNum, ref totalDue);
                 }
                 else
                 {
                     // For types other than card or cash, crcId is used directly as the tender
                     // media number.
-                    err = apiClient.PostTransaction(employeeNumber, rvcId, checkNumber
+                    printLines = apiClient.PostTransaction(employeeNumber, rvcId, checkNumber
                         , check.CheckSeq, check.OrderType, tenderAmount, crcId, 0, fee, FeeObjectNum, ref totalDue);
                 }
             }
-            return err;
+            return printLines;
         }
         public Employee GetEmployee(EmployeeIdentifier identifier, int value)
         {
