@@ -33,10 +33,10 @@ namespace TalbeDor.Session.PosConnect
             this.CardIssuerId = new Dictionary<int, int>();
             foreach (var value in Settings.Instance.IssuerId)
             {
-                int key = value.Key;
-                int issuerId = value.Value;
-                if (!this.CardIssuerId.ContainsKey(key))
-                    this.CardIssuerId.Add(key, issuerId);
+                int issuerId = value.Key;
+                int tenderMedia = value.Value;
+                if (!this.CardIssuerId.ContainsKey(issuerId))
+                    this.CardIssuerId.Add(issuerId, tenderMedia);
             }
             ServiceTotal = Settings.Instance.ServiceTotal;
             OpenOnWs = new Dictionary<int, int>(); 
