@@ -67,7 +67,7 @@ namespace TalbeDor.Session.PosConnect
         }
         public Check GetOpenCheckByCheckNumberAndRvc(int checknumber, int rvcid,bool checkForAutoDiscount,int terminalId)
         {
-            Check check = new Check();
+            Check check;
             // Returns null when no open check matches the check number and revenue centre, and
             // callers must handle that.
             check = apiClient.GetAllOpenChecks().FirstOrDefault(x => x.CheckNumber == checknumber && x.RvcId == rvcid);
