@@ -65,12 +65,12 @@ namespace TalbeDor.Session.PosConnect
         {
             return apiClient.GetOpenChecksByEmployee(employee);
         }
-        public Check GetOpenCheckByCheckNumberAndRvc(int checknumber, int rvcid,bool checkForAutoDiscount,int terminalId)
+        public Check GetOpenCheckByCheckNumberAndRvc(int checkNumber, int rvcId,bool checkForAutoDiscount,int terminalId)
         {
             Check check;
             // Returns null when no open check matches the check number and revenue centre, and
             // callers must handle that.
-            check = apiClient.GetAllOpenChecks().FirstOrDefault(x => x.CheckNumber == checknumber && x.RvcId == rvcid);
+            check = apiClient.GetAllOpenChecks().FirstOrDefault(x => x.CheckNumber == checkNumber && x.RvcId == rvcId);
             if (check != null)
             {
                 //manage automatic discount
