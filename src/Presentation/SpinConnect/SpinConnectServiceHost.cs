@@ -133,13 +133,13 @@ namespace TalbeDor.Presentation.SpinConnect {
             tcpClient.Close();
         }
 
-        private void ReturnMessage(string message, NetworkStream clientStreamt) {
+        private void ReturnMessage(string message, NetworkStream clientStream) {
             LogManager.Log("Returning message to client");
 
-            byte[] c = Encoding.GetEncoding("ISO-8859-15").GetBytes(message);
+            byte[] bytes = Encoding.GetEncoding("ISO-8859-15").GetBytes(message);
 
             try {
-                clientStreamt.Write(c, 0, c.Length);
+                clientStream.Write(bytes, 0, bytes.Length);
             } catch (Exception ex) {
                 LogManager.Log(ex);
             }
