@@ -103,7 +103,7 @@ namespace TalbeDor.Presentation.SpinConnect {
                         Array.Resize(ref message, message.Length * 2);
                     bytesRead = clientStream.Read(message, length, message.Length - length);
                     length += bytesRead;
-                    LogManager.Log("Received {0} bytes from client", bytesRead.ToString());
+                    LogManager.Log("Received {0} bytes from client", bytesRead);
                 } catch (Exception ex) {
                     LogManager.Log(ex);
                     socketError = true;
