@@ -59,8 +59,8 @@ namespace TalbeDor.Session.SimService
             
             var dataString = ascii.GetString(message, 31, i);
             // The separator for the data fields is taken from byte 27, the FS after STX.
-            var divide = ascii.GetString(message, 27, 1).ToCharArray();
-            ApplicationData = dataString.Split(divide);
+            var separator = ascii.GetString(message, 27, 1).ToCharArray();
+            ApplicationData = dataString.Split(separator);
         }
 
         public byte[] GetMessage()
