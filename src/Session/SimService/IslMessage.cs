@@ -48,7 +48,7 @@ namespace TalbeDor.Session.SimService
             }
             ApplicationSeqNumber = int.Parse(ascii.GetString(message, 28, 2));
             // A space (32) means this is not a retransmission.
-            RetransmissionFlag = message[30] == 32 ? false : true;
+            RetransmissionFlag = message[30] != 32;
 
             int i = 0;
             // Scans for ETX (3) and throws at the end of the array if none is found.
@@ -89,7 +89,7 @@ namespace TalbeDor.Session.SimService
                 foreach (var data in ApplicationData)
                 {
                     AddStringToList(list, data);
-                    list.Add((byte)0x1c);
+                    list.Add(0x1c);
                 }
                 // Drops the separator that follows the last data field.
                 if (list[list.Count - 1] == 0x1c)
