@@ -69,13 +69,13 @@ namespace TalbeDor.Session.SimService
                     printLines.Add("--CUT--");
             }
 
-            List<string> tmp = isl.ApplicationData.ToList();
+            List<string> applicationData = isl.ApplicationData.ToList();
             // The line count, separators included, goes before the lines so the reader knows where
             // the list ends.
-            tmp.Add(printLines.Count().ToString());
-            tmp.AddRange(printLines);
+            applicationData.Add(printLines.Count().ToString());
+            applicationData.AddRange(printLines);
 
-            isl.ApplicationData = tmp.ToArray();
+            isl.ApplicationData = applicationData.ToArray();
 
             return isl;
         }
