@@ -89,13 +89,13 @@ namespace TalbeDor.Presentation.SimService {
                 }
                 var isCompleted = state.pending[state.pending.Length - 1] == '\x04';
                 if (isCompleted) {
-                    var tmpCopy = state.pending.Clone() as byte[];
+                    var message = state.pending.Clone() as byte[];
                     state.pending = new byte[0];
                     ThreadPool.QueueUserWorkItem((x) => {
                         // The client may have gone and its socket been closed meanwhile.
                         try {
                             var remoteEndPoint = handler.RemoteEndPoint;
-                            var response = simService.ProcessMessage(tmpCopy);
+                            var response = simService.ProcessMessage(message);
                             Send(handler, response);
                         }
                         catch (Exception ex) { LogManager.Log(ex); }
