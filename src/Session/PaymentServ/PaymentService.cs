@@ -23,7 +23,7 @@ namespace TalbeDor.Session.PaymentServ {
     )]
     public class PaymentService : IPaymentService, IObserverGuid {
         private List<IPaymentServiceCallback> observers;
-        private List<IPaymentServiceCallback> removeObservers;
+        private List<IPaymentServiceCallback> failedObservers;
 
         private IPaymentConnection[] paymentConnections;
         private IMicrosApiClient apiClient;
@@ -52,14 +52,14 @@ namespace TalbeDor.Session.PaymentServ {
         }
 
         private void RemoveObservers() {
-            if (removeObservers.Count > 0) {
-                foreach (var observer in removeObservers) {
+            if (failedObservers.Count > 0) {
+                foreach (var observer in failedObservers) {
                     if (observers.Contains(observer)) {
                         LogManager.Log("Removing observer ");
                         observers.Remove(observer);
                     }
                 }
-                removeObservers.Clear();
+                failedObservers.Clear();
             }
         }
 
@@ -72,7 +72,7 @@ namespace TalbeDor.Session.PaymentServ {
                         try {
                             observer.OnNext(id, value);
                         }
-                        catch (Exception) { removeObservers.Add(observer); }
+                        catch (Exception) { failedObservers.Add(observer); }
                     }
                     RemoveObservers();
                 }
@@ -86,7 +86,7 @@ namespace TalbeDor.Session.PaymentServ {
                         try {
                             observer.OnProgress(id);
                         }
-                        catch (Exception) { removeObservers.Add(observer); }
+                        catch (Exception) { failedObservers.Add(observer); }
                     }
                     RemoveObservers();
                 }
@@ -101,7 +101,7 @@ namespace TalbeDor.Session.PaymentServ {
                         try {
                             observer.OnMenu(id, content, options);
                         }
-                        catch (Exception) { removeObservers.Add(observer); }
+                        catch (Exception) { failedObservers.Add(observer); }
                     }
                     RemoveObservers();
                 }
@@ -116,7 +116,7 @@ namespace TalbeDor.Session.PaymentServ {
                         try {
                             observer.OnPrint(id, lines);
                         }
-                        catch (Exception) { removeObservers.Add(observer); }
+                        catch (Exception) { failedObservers.Add(observer); }
                     }
                     RemoveObservers();
                 }
@@ -147,7 +147,7 @@ namespace TalbeDor.Session.PaymentServ {
                         try {
                             observer.OnCompleted(id, response);
                         }
-                        catch (Exception) { removeObservers.Add(observer); }
+                        catch (Exception) { failedObservers.Add(observer); }
                     }
                     RemoveObservers();
                 }
@@ -157,7 +157,7 @@ namespace TalbeDor.Session.PaymentServ {
         public PaymentService(IPaymentConnection[] paymentConnections, IMicrosApiClient apiClient,
             ILoyalityConnection loyalityConnection) {
             observers = new List<IPaymentServiceCallback>();
-            removeObservers = new List<IPaymentServiceCallback>();
+            failedObservers = new List<IPaymentServiceCallback>();
             this.paymentConnections = paymentConnections;
             this.apiClient = apiClient;
             this.loyalityConnection = loyalityConnection;
