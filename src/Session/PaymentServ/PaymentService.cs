@@ -260,12 +260,12 @@ namespace TalbeDor.Session.PaymentServ {
                         }
                         if (tenderAmount > 0) {
                             OnNext(id, "POSTERER GEBYR OG BETALING");
-                            var pLines = apiClient.PostTransaction(emp_num, rvc, chk_num, chk_seq, order_type,
+                            var printLines = apiClient.PostTransaction(emp_num, rvc, chk_num, chk_seq, order_type,
                                 tenderAmount, tenderObjNum, tenderAuth, feeAmount, feeObjNum, ref amountDue);
                             if (Settings.Instance.OnDemandReceipt.Split(',').Contains(rvc.ToString())) {
                                 LogManager.Log("Customer receipt is on demand, so no printing");
                             } else {
-                                PrintCheck(id, printer, pLines);
+                                PrintCheck(id, printer, printLines);
                             }
                         }
                     }
