@@ -177,7 +177,7 @@ namespace TalbeDor.Session.PaymentServ {
             OnNext(id, String.Format("{0}, {1}, {2}", type.ToString().ToUpper(), initiative.ToString().ToUpper(), terminalNumber));
             if (type == TransactionType.AsyncTender) {
                 var response = new PaymentResponse();
-                var asyncKeyCode = (int)initiative - 50;
+                var asyncKeyCode = (int)initiative - (int)TransactionType.AsyncTender;
                 if (Settings.Instance.AsyncTenders.ContainsKey(asyncKeyCode)) {
                     response.TenderAmount = Math.Abs(amount);
                     response.TenderObjNum = Settings.Instance.AsyncTenders[asyncKeyCode];
