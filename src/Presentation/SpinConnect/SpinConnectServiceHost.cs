@@ -103,7 +103,7 @@ namespace TalbeDor.Presentation.SpinConnect {
                         Array.Resize(ref message, message.Length * 2);
                     bytesRead = clientStream.Read(message, length, message.Length - length);
                     length += bytesRead;
-                    LogManager.Log("Received {0} bytes from client", bytesRead.ToString());
+                    LogManager.Log("Received {0} bytes from client", bytesRead);
                 } catch (Exception ex) {
                     LogManager.Log(ex);
                     socketError = true;
@@ -133,13 +133,13 @@ namespace TalbeDor.Presentation.SpinConnect {
             tcpClient.Close();
         }
 
-        private void ReturnMessage(string message, NetworkStream clientStreamt) {
+        private void ReturnMessage(string message, NetworkStream clientStream) {
             LogManager.Log("Returning message to client");
 
-            byte[] c = Encoding.GetEncoding("ISO-8859-15").GetBytes(message);
+            byte[] bytes = Encoding.GetEncoding("ISO-8859-15").GetBytes(message);
 
             try {
-                clientStreamt.Write(c, 0, c.Length);
+                clientStream.Write(bytes, 0, bytes.Length);
             } catch (Exception ex) {
                 LogManager.Log(ex);
             }
