@@ -2,6 +2,23 @@ namespace TalbeDor.WebServiceReference {
 
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.ServiceModel.MessageContractAttribute(IsWrapped=false)]
+    [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+    public class AddToExistingCheckRequest {
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Name="AddToExistingCheck", Namespace="http://schemas.micros.com/RESPOS", Order=0)]
+        public TalbeDor.WebServiceReference.AddToExistingCheckRequestBody Body;
+        
+        public AddToExistingCheckRequest() {
+        }
+        
+        public AddToExistingCheckRequest(TalbeDor.WebServiceReference.AddToExistingCheckRequestBody Body) {
+            this.Body = Body;
+        }
+    }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
     [System.Runtime.Serialization.DataContractAttribute(Namespace="http://schemas.micros.com/RESPOS")]
     [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
     public class AddToExistingCheckRequestBody {

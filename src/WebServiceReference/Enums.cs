@@ -70,4 +70,27 @@ namespace TalbeDor.WebServiceReference {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         GET_DEBIT_CANCEL_VOUCHER = 7,
     }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ResPrintAPI_Status", Namespace="http://schemas.micros.com/RESPOS")]
+    public enum ResPrintAPI_Status : int {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        JobPending = 0,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        JobComplete = 1,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        JobAborted = 2,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        JobSentToBackup = 3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        JobFailed = 4,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        JobNotFound = 5,
+    }
 }

@@ -2,29 +2,6 @@ namespace TalbeDor.WebServiceReference {
     using System.Runtime.Serialization;
     using System;
     
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
-    [System.Runtime.Serialization.DataContractAttribute(Name="ResPrintAPI_Status", Namespace="http://schemas.micros.com/RESPOS")]
-    public enum ResPrintAPI_Status : int {
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        JobPending = 0,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        JobComplete = 1,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        JobAborted = 2,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        JobSentToBackup = 3,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        JobFailed = 4,
-        
-        [System.Runtime.Serialization.EnumMemberAttribute()]
-        JobNotFound = 5,
-    }
-    
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     [System.ServiceModel.ServiceContractAttribute(Namespace="http://schemas.micros.com/RESPOS", ConfigurationName="WebServiceReference.ResPosApiWebServiceSoap")]
     public interface ResPosApiWebServiceSoap {
