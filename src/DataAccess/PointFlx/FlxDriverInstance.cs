@@ -256,93 +256,93 @@ namespace TalbeDor.DataAccess.PointFlx
         {
             // The names use stdcall decoration: a leading underscore and @ plus the byte count of
             // the arguments. Here that is two 4-byte arguments.
-            var pUtilityFunction = GetProcAddress(pDll, "_flxInitCallbackVB@8");
-            var UtilityFunction = (FlxInitCallback)Marshal.GetDelegateForFunctionPointer(pUtilityFunction, typeof(FlxInitCallback));     //FlxInitCallback is begynnelsen på delegaten!!
+            var pInitCallback = GetProcAddress(pDll, "_flxInitCallbackVB@8");
+            var initCallback = (FlxInitCallback)Marshal.GetDelegateForFunctionPointer(pInitCallback, typeof(FlxInitCallback));     //FlxInitCallback is begynnelsen på delegaten!!
 
 
             // Each callback is registered only if its field is set, so unset ones are never passed
             // to the driver. Calling this again registers the current set again.
             if (PrintReceipt != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_PRINT_RECEIPT, PrintReceipt);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_PRINT_RECEIPT, PrintReceipt);
             }
             if (SetCardData != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_SET_CARDDATA, SetCardData);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_SET_CARDDATA, SetCardData);
             }
             if (DisplayStatus != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_DISPLAY_STATUS, DisplayStatus);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_DISPLAY_STATUS, DisplayStatus);
             }
             if (GetBinaryReceipt != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_GET_BINARY_RECEIPT, GetBinaryReceipt);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_GET_BINARY_RECEIPT, GetBinaryReceipt);
             }
             if (EarlyStanPan != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_EARLY_STAN_PAN, EarlyStanPan);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_EARLY_STAN_PAN, EarlyStanPan);
             }
             if (Abort != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_ABORT, Abort);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_ABORT, Abort);
             }
 
             if (VerSigConfirm != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_VERSIGCONFIRM, VerSigConfirm);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_VERSIGCONFIRM, VerSigConfirm);
             }
 
             if (AdviceFlag != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_ADVICEFLAG, AdviceFlag);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_ADVICEFLAG, AdviceFlag);
             }
             if (SetAmount != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_SET_AMOUNT, SetAmount);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_SET_AMOUNT, SetAmount);
             }
             if (Menu != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_MENU, Menu);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_MENU, Menu);
             }
             if (MenuResult != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_MENURESULT, MenuResult);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_MENURESULT, MenuResult);
             }
             if (BreakIP != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_BREAK_IP, BreakIP);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_BREAK_IP, BreakIP);
             }
             if (StopList != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_STOPLIST, StopList);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_STOPLIST, StopList);
             }
             if (SetExtendedAmount != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_SET_EXTENDED_AMOUNT, SetExtendedAmount);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_SET_EXTENDED_AMOUNT, SetExtendedAmount);
             }
             if (PreResult != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_PRE_RESULT, PreResult);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_PRE_RESULT, PreResult);
             }
             if (AdviceLog != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_ADVICELOG, AdviceLog);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_ADVICELOG, AdviceLog);
             }
             if (Timer != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_TIMER, Timer);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_TIMER, Timer);
             }
             if (GetExtendedAmount != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_GET_EXTENDED_AMOUNT, GetExtendedAmount);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_GET_EXTENDED_AMOUNT, GetExtendedAmount);
             }
             if (GetToken != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_GET_TOKEN, GetToken);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_GET_TOKEN, GetToken);
             }
             if (PutToken != null)
             {
-                UtilityFunction(FLX_CALLBACK.FLX_CALLBACK_PUT_TOKEN, PutToken);
+                initCallback(FLX_CALLBACK.FLX_CALLBACK_PUT_TOKEN, PutToken);
             }
         }
 
