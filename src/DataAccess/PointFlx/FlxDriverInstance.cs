@@ -9,9 +9,9 @@ namespace TalbeDor.DataAccess.PointFlx
     /// </summary>
     public class FlxDriverInstance : IDisposable
     {
-　　　　//This is the pointer to the dll.
-　　　　//This is what keeps track of this instance of the driver.
-　　　　private IntPtr pDll;
+        //This is the pointer to the dll.
+        //This is what keeps track of this instance of the driver.
+        private IntPtr pDll;
 
         /// <summary>
         /// Fixed 20-byte buffer passed by ref to the driver. Pack = 1 keeps its size exactly 20
