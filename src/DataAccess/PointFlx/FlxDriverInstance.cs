@@ -110,7 +110,7 @@ namespace TalbeDor.DataAccess.PointFlx
         private delegate RETURN_VALUES FlxCompleteExtCardTransaction(Int32 result);
 
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]
-        private delegate RETURN_VALUES SetConfigurationDelegate(Int32 dummy, Int32 comType, String port, Int32 baud);
+        private delegate RETURN_VALUES SetConfigurationDelegate(Int32 setting, Int32 comType, String value, Int32 baud);
 
 
         [UnmanagedFunctionPointer(CallingConvention.StdCall)]
@@ -429,15 +429,16 @@ namespace TalbeDor.DataAccess.PointFlx
         }
 
         /// <summary>
-        /// The export name says 16 bytes, which is four 4-byte arguments. The port String is
-        /// marshalled with the default string marshalling for delegates.
+        /// The export name says 16 bytes, which is four 4-byte arguments. setting (a DRIVER_PATH)
+        /// selects what value is: the terminal's port or address, or the log directory. The value
+        /// String is marshalled with the default string marshalling for delegates.
         /// </summary>
-        public RETURN_VALUES SetConfiguration(Int32 dummy, Int32 comType, String port, Int32 baud)
+        public RETURN_VALUES SetConfiguration(Int32 setting, Int32 comType, String value, Int32 baud)
         {
             IntPtr pAddressOfFunctionToCall = GetProcAddress(pDll, "_flxSetConfigurationVB@16");
             SetConfigurationDelegate setConfigurationDelegate = (SetConfigurationDelegate)Marshal.GetDelegateForFunctionPointer(pAddressOfFunctionToCall, typeof(SetConfigurationDelegate));
 
-            return setConfigurationDelegate(dummy, comType, port, baud);
+            return setConfigurationDelegate(setting, comType, value, baud);
         }
 
         public void SetTrace(FLX_TRACE_LEVEL level)
