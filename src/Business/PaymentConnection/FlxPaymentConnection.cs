@@ -787,7 +787,7 @@ namespace TalbeDor.Business.PaymentConnection
                 {
                     if (administrationType == AdministrationType.DriverVersion)
                     {
-                        int ver = flxDriverInstance.flxGetDllVersion();
+                        int ver = flxDriverInstance.GetDllVersion();
                         string version = string.Format("{0:x01}.{1:x01}.{2:x01}.{3:x01}", (ver >> 24) & 0xFF, (ver >> 16) & 0xFF, (ver >> 8) & 0xFF,(ver >> 0) & 0xFF);
                         CallOnPrint(currentClient, new string[] { "Point Flex Driver", "Version " + version });
                         response = new PaymentResponse();

@@ -476,7 +476,7 @@ namespace TalbeDor.DataAccess.PointFlx
         /// <summary>
         /// Returns the raw Int32 from the driver, with no decoding of its format here.
         /// </summary>
-        public int flxGetDllVersion()
+        public int GetDllVersion()
         {
             IntPtr pAddressOfFunctionToCall = GetProcAddress(pDll, "_flxGetDllVersionVB@0");
             FlxGetDllVersion flxGetDllVersionDelegate = (FlxGetDllVersion)Marshal.GetDelegateForFunctionPointer(pAddressOfFunctionToCall, typeof(FlxGetDllVersion));
