@@ -17,7 +17,7 @@ namespace TalbeDor.Business.ApiClient
     using MenuItem = TalbeDor.DataAccess.Api.ApiCom.ResPosAPI_MenuItem;
     using ComboMeal = TalbeDor.DataAccess.Api.ApiCom.ResPosAPI_ComboMeal;
     using Discount = TalbeDor.DataAccess.Api.ApiCom.ResPosAPI_Discount;
-    using TmedDetailItem = TalbeDor.DataAccess.Api.ApiCom.ResPosAPI_TmedDetailItemEx;
+    using TmedDetailItemEx = TalbeDor.DataAccess.Api.ApiCom.ResPosAPI_TmedDetailItemEx;
     using TotalsResponse = TalbeDor.DataAccess.Api.ApiCom.ResPosAPI_TotalsResponse;
     using SvcCharge = TalbeDor.DataAccess.Api.ApiCom.ResPosAPI_SvcCharge;
     using CheckSummary = TalbeDor.DataAccess.Api.ApiCom.ResPosAPI_CheckSummary;
@@ -87,7 +87,7 @@ namespace TalbeDor.Business.ApiClient
             Discount discount = new Discount();
             // Amounts are sent as strings with two decimals, for example 12.5 becomes "12.50"; the
             // formatting uses the current culture.
-            TmedDetailItem tmedDetail = new TmedDetailItem()
+            TmedDetailItemEx tmedDetail = new TmedDetailItemEx()
             {
                 TmedPartialPayment = tenderAmount.ToString("0.00"),
                 TmedObjectNum = tenderObjNum,
