@@ -104,7 +104,7 @@ namespace TalbeDor.Business.ApiClient
                 TableNumber = p.CheckTableObjectNum,
                 TableGroup = p.CheckTableGroup,
                 Employee = p.CheckEmployeeObjectNum,
-                OpenOnWS = p.CheckCurrentlyOpenOnWorkstation == 0 ? false : true,
+                OpenOnWS = p.CheckCurrentlyOpenOnWorkstation != 0,
                 TotalDue = Double.Parse(p.CheckTotalDue)
             };
         }
