@@ -24,11 +24,11 @@ namespace TalbeDor.Business.SpinConnect
                 else if(obj.GetType() == typeof(SpinConnect_Result))
                     str.Add(((int)obj).ToString());
                 else if (obj.GetType() == typeof(SpinConnect_TransactionType))
-                    str.Add(((char)obj.GetHashCode()).ToString());
+                    str.Add(((char)(int)obj).ToString());
                 else if (obj.GetType() == typeof(SpinConnect_Function))
-                    str.Add((((int)obj)).ToString());
+                    str.Add(((int)obj).ToString());
                 else if (obj.GetType() == typeof(SpinConnect_CompatibleState))
-                    str.Add((((int)obj)).ToString());
+                    str.Add(((int)obj).ToString());
                 else if (obj.GetType() == typeof(double))
                     str.Add(Math.Round(Math.Abs((double)obj * 100)).ToString(CultureInfo.InvariantCulture));
                 else
