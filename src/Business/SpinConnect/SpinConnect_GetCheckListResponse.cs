@@ -50,7 +50,7 @@ namespace TalbeDor.Business.SpinConnect
                 parameters.Add(item.CheckId);
                 parameters.Add(item.Description);
             }
-            return CreateMessage(parameters.ToArray()); ;
+            return CreateMessage(parameters.ToArray());
         }
     }
 }
