@@ -142,7 +142,7 @@ namespace TalbeDor.Business.ApiClient
                 ResPosAPI_MenuItem[] menuItems = new ResPosAPI_MenuItem[] { };
                 ResPosAPI_ComboMeal[] comboItems = new ResPosAPI_ComboMeal[] { };
                 ResPosAPI_Discount discount = new ResPosAPI_Discount();
-                ArrayOfString arrOutMessages = new ArrayOfString();
+                ArrayOfString voucherOutput = new ArrayOfString();
                 ResPosAPI_TotalsResponse totalResp = new ResPosAPI_TotalsResponse();
                 ResPosAPI_SvcCharge svcCharge = new ResPosAPI_SvcCharge();
 
@@ -159,14 +159,14 @@ namespace TalbeDor.Business.ApiClient
                     TmedReference = "Auth: " + tenderAuth,
                     TmedEPayment = new ResPosAPI_EPayment()
                 };
-                ArrayOfString arrPostLine = new ArrayOfString();
-                client.AddToExistingCheckEx(ref chk, ref menuItems, ref comboItems, ref svcCharge, ref discount, ref tmed, ref totalResp, ref arrPostLine, ref arrOutMessages);
+                ArrayOfString printLines = new ArrayOfString();
+                client.AddToExistingCheckEx(ref chk, ref menuItems, ref comboItems, ref svcCharge, ref discount, ref tmed, ref totalResp, ref printLines, ref voucherOutput);
                 client.Close();
                 // The remaining balance after this posting. Zero or less means the check is paid
                 // in full.
                 totalDue = Double.Parse(totalResp.TotalsTotalDue);
 
-                result = arrPostLine.ToArray();
+                result = printLines.ToArray();
 
                 // Once the check is settled, control characters 24 and 1 in the print lines are
                 // turned into spaces, and lines made of exactly four spaces are dropped.
