@@ -17,7 +17,7 @@ namespace TalbeDor.Business.PaymentConnection
     {
         private Dictionary<AdministrationType, FLX_ADMIN_FUNCTION> adminMapping;
         private FlxDriverInstance flxDriverInstance;
-        private string printTemp = string.Empty;
+        private string receiptBuffer = string.Empty;
         private PaymentResponse response = new PaymentResponse();
         private List<IObserverGuid> observers;
         private int offlineAuth;
@@ -167,7 +167,7 @@ namespace TalbeDor.Business.PaymentConnection
         }
 
         /// <summary>
-        /// Receipt text can arrive in several chunks. It is collected in printTemp and only sent
+        /// Receipt text can arrive in several chunks. It is collected in receiptBuffer and only sent
         /// out once the status is RECEIPT_LINES_START or RECEIPT_LINES_END.
         /// </summary>
         private void PrintReceipt(int status, string receipt, ref FLX_RECEIPT_CALLBACK_RETURN_VALUE rc)
@@ -175,10 +175,10 @@ namespace TalbeDor.Business.PaymentConnection
             LogManager.Log("PrintReceipt: STATUS {0}", status);
             try
             {
-                printTemp += receipt;
+                receiptBuffer += receipt;
                 if (status == (int)FLX_RECEIPT_STATUS.RECEIPT_LINES_START || status == (int)FLX_RECEIPT_STATUS.RECEIPT_LINES_END)
                 {
-                    string[] lines = printTemp.Split(new string[] {"\n"}, StringSplitOptions.None);
+                    string[] lines = receiptBuffer.Split(new string[] {"\n"}, StringSplitOptions.None);
 
                     // Leading and trailing empty lines are dropped and blank lines inside the text
                     // are kept. For example, "\nA\n\nB\n" becomes ["A", "", "B"].
@@ -194,7 +194,7 @@ namespace TalbeDor.Business.PaymentConnection
                     CallOnPrint(currentClient, lines);
                     // The buffer is cleared only after a flush. Chunks that arrive with other
                     // statuses stay buffered for the next flush.
-                    printTemp = string.Empty;
+                    receiptBuffer = string.Empty;
                     rc = FLX_RECEIPT_CALLBACK_RETURN_VALUE.FLX_RECEIPT_OK;
                 }
             }
