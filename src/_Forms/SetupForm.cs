@@ -60,7 +60,7 @@ namespace TalbeDor._Forms {
                     AddLines(lines, "Servicetotaler", db.GetServiceTotals());
                     AddLines(lines, "Servicegebyrer", db.GetServiceCharges());
                     AddLines(lines, "Interfaces", db.GetInterfaces());
-                    AddLines(lines, "Salgssteder (RVC)", db.GetRvcId());
+                    AddLines(lines, "Salgssteder (RVC)", db.GetRevenueCenters());
                     var types = db.GetHostNames();
                     lines.Add("Arbejdsstationer:");
                     lines.AddRange(db.GetHostNumbers().Select(x => "  " + x.Value + ": " + x.Key + " (" + types[x.Key] + ")"));

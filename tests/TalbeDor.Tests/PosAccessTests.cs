@@ -32,7 +32,7 @@ namespace TalbeDor.Tests
                 Assert.Equal("1=60,2=30,3=15,4=0", Join(db.GetInterfacesTimeOut()));
                 // Unnamed interfaces, headers and trailers are left out; tips-paid tenders too.
                 Assert.Equal("1=TalbeDor betaling,2=Loyalitet,4=Hotel PMS", Join(db.GetInterfaces()));
-                Assert.Equal("10=Restaurant,20=Bar", Join(db.GetRvcId()));
+                Assert.Equal("10=Restaurant,20=Bar", Join(db.GetRevenueCenters()));
                 Assert.Equal("1,10,11,12,13,19,20", string.Join(",", db.GetTenders().Keys));
                 Assert.Equal("50=Servicetotal,51=Send ordre", Join(db.GetServiceTotals()));
                 Assert.Equal("1=Drikkepenge,2=Kortgebyr", Join(db.GetServiceCharges()));

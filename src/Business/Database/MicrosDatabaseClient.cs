@@ -69,7 +69,7 @@ namespace TalbeDor.Business.Database
         /// Get rvc id and names
         /// </summary>
         /// <returns>Dictionary with the rvc id and name.</returns>
-        public Dictionary<int, string> GetRvcId()
+        public Dictionary<int, string> GetRevenueCenters()
         {            
             Dictionary<int, string> r = new Dictionary<int, string>();
             DataTable table = proxy.ExecuteQuery("select obj_num, name from micros.rvc_def order by rvc_seq");
