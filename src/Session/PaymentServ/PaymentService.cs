@@ -28,7 +28,6 @@ namespace TalbeDor.Session.PaymentServ {
         private IPaymentConnection[] paymentConnections;
         private IMicrosApiClient apiClient;
         private ILoyalityConnection loyalityConnection;
-        private Thread progressThread;
         // The callbacks go out one after another in the order they were made: the thread pool runs queued
         // items in any order, and a receipt (OnPrint) that follows OnCompleted is lost to its client.
         private Task callbacks = Task.FromResult(0);
