@@ -36,13 +36,10 @@ namespace TalbeDor.Session.SimService
                 SimPaymentResponse response = null;
 
                 // Check if we have an active transaction
-                _ServiceClient.SimTransactionClient transactionClient = null;
+                _ServiceClient.SimTransactionClient transactionClient;
                 lock (ongoingTransactions)
                 {
-                    if (ongoingTransactions.ContainsKey(request.Identifier))
-                    {
-                        transactionClient = ongoingTransactions[request.Identifier];
-                    }
+                    ongoingTransactions.TryGetValue(request.Identifier, out transactionClient);
                 }
                 if (transactionClient != null && (request.Operation == Operation.Transaction || request.Operation == Operation.Administration))
                 {
